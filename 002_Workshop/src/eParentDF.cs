@@ -1,0 +1,11 @@
+namespace Workshop
+{
+  /// <summary>
+  /// The two kinds of parent file a card file can sit under.
+  /// </summary>
+  public enum eParentDF
+  {
+    MF,
+    DF,
+  }
+}
