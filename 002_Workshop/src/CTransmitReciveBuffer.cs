@@ -231,10 +231,10 @@ namespace Workshop
 			byte SRC;
 
 
-			// Payloads of up to 255 bytes go out in the one-byte length frame and larger ones in
+			// Payloads of up to 254 bytes go out in the one-byte length frame and larger ones in
 			// the two-byte length frame. The short frame's length byte holds LEN = payload + 1, so
-			// a payload of exactly 255 gives LEN 256, which becomes 0 when cast to a byte.
-			if(DATA.Length<=255)
+			// it fits only up to 254.
+			if(DATA.Length<255)
 			{
 				FMT = C.FMT80;
 				// Requests with this SID are sent in the 0x81 format, which has no length or data

@@ -5,19 +5,8 @@ using System.IO.Ports;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using System.Management;
-using DevExpress.Utils;
-using DevExpress.Skins;
-using DevExpress.LookAndFeel;
-using DevExpress.UserSkins;
 
 using System.Windows.Forms.DataVisualization.Charting;
-using DevExpress.Utils.Menu;
-using PdfSharp.Drawing;
-using DocumentFormat.OpenXml.Packaging;
-using DocumentFormat.OpenXml.Spreadsheet;
-using W = DocumentFormat.OpenXml.Wordprocessing;
-using A = DocumentFormat.OpenXml.Drawing;
-using P = DocumentFormat.OpenXml.Presentation;
 
 
 
@@ -123,6 +112,15 @@ namespace Workshop
         public string ActivityRecordDate { get; set; }
         public string ActivityDailyPresenceCounter { get; set; }
         public string ActivityDayDistance { get; set; }
+    }
+
+    public class ActivityChangeData
+    {
+        public string Slot { get; set; }
+        public string DrivingStatus { get; set; }
+        public string CardStatus { get; set; }
+        public string Activity { get; set; }
+        public string ChangeTime { get; set; }
     }
 
     public class VehicleUsedData

@@ -481,7 +481,7 @@ namespace Workshop
                             calibrationDb.FinishCalibrationRecord(calibrationId, true, "Успешно");
 
                             // The tester-present thread is aborted under the locker, and the loop
-                            // then polls every 2 s until it reports Aborted. Stop communication is
+                            // then polls every 2 s until it has ended. Stop communication is
                             // sent only after that, so no tester-present frame can follow it. This
                             // blocks the worker thread, not the UI.
                             if (TaskTesterPresent != null)
@@ -490,7 +490,7 @@ namespace Workshop
                                 {
                                     TaskTesterPresent.Abort();
                                 }
-                                while (TaskTesterPresent.ThreadState != ThreadState.Aborted)
+                                while (TaskTesterPresent.IsAlive)
                                 {
                                     Thread.Sleep(2000);
                                 }
@@ -817,7 +817,7 @@ namespace Workshop
                         }
                         // Waits in 2 s steps on the UI thread until the abort has finished, so the
                         // form is frozen for that time.
-                        while (TaskTesterPresent.ThreadState != ThreadState.Aborted)
+                        while (TaskTesterPresent.IsAlive)
                         {
                             Thread.Sleep(2000);
                         }

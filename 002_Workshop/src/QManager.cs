@@ -180,20 +180,20 @@ namespace Workshop
 
                         // A resumed file gets a session separator before its first message. A
                         // fresh file only gets its header.
-                        isFirstLog = false;
+                        isFirstLog = true;
                         return;
                     }
                 }
 
                 // Если не нашли подходящий файл, создаем новый
                 CreateNewLogFile();
-                isFirstLog = true;
+                isFirstLog = false;
             }
             catch (Exception ex)
             {
                 Console.WriteLine($"Ошибка поиска файла лога: {ex.Message}");
                 CreateNewLogFile();
-                isFirstLog = true;
+                isFirstLog = false;
             }
         }
 

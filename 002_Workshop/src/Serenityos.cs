@@ -540,7 +540,7 @@ namespace Workshop
             }
             else
             {
-                System.Windows.Forms.MessageBox.Show("СКЗИ не принял идентификатор ключа Карты!"); return Result;
+                System.Windows.Forms.MessageBox.Show("СКЗИ не принял идентификатор ключа Карты!"); return Commands.RxCod;
             }
             if ((Result = Commands.tNKM_Checking_Certificate_Card_0x42(Card.Files.FullCardNumber, Card.Files.EF_Card_Certificate_GOST_C200.Certificate_GOST)) != 0) return Result;
             if ((Result = Commands.tNKM_Request_Key_IDs_NKM_0x4B()) != 0) return Result;

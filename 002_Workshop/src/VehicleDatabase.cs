@@ -180,17 +180,18 @@ namespace Workshop
                                     ? string.Join(",", model.SpeedRatioPrimaryShaft)
                                     : string.Empty;
 
+                                // Built-in model ids only count within their maker, so the
+                                // database gives each model its own Id.
                                 string modelInsert = @"
                                     INSERT OR REPLACE INTO Models 
-                                    (Id, Name, ManufacturerId, TCO1priority, TCO1variant, 
+                                    (Name, ManufacturerId, TCO1priority, TCO1variant, 
                                      TCO1period, DiagVar, CanSpeed, Protocol, SpeedRatioPrimaryShaft) 
-                                    VALUES (@Id, @Name, @ManufacturerId, @TCO1priority, @TCO1variant,
+                                    VALUES (@Name, @ManufacturerId, @TCO1priority, @TCO1variant,
                                             @TCO1period, @DiagVar, @CanSpeed, @Protocol, @SpeedRatioPrimaryShaft);
                                 ";
 
                                 using (SQLiteCommand cmd = new SQLiteCommand(modelInsert, conn, transaction))
                                 {
-                                    cmd.Parameters.AddWithValue("@Id", model.Id);
                                     cmd.Parameters.AddWithValue("@Name", model.Name);
                                     // The model's own ManufacturerId is ignored here. The row is
                                     // always tied to the maker it is nested under in the built-in
@@ -297,9 +298,9 @@ namespace Workshop
                 {
                     conn.Open();
 
-                    // Models of this maker are removed by ON DELETE CASCADE only when SQLite
-                    // foreign key enforcement is on for the connection.
-                    string query = "DELETE FROM Manufacturers WHERE Id = @Id";
+                    // Models of this maker are removed by ON DELETE CASCADE, which SQLite applies
+                    // only with foreign key enforcement switched on for the connection.
+                    string query = "PRAGMA foreign_keys = ON; DELETE FROM Manufacturers WHERE Id = @Id";
 
                     using (SQLiteCommand cmd = new SQLiteCommand(query, conn))
                     {

@@ -124,7 +124,7 @@ namespace Workshop.Services
                 {
                     ParseUtf8StringData(utf8String, result);
                 }
-                else if (element is DerGeneralizedTime time)
+                else if (element is Asn1GeneralizedTime time)
                 {
                     // Обрабатываем временные метки
                     if (result.Vehicle.FirstUseDate == DateTime.MinValue)
@@ -295,7 +295,7 @@ namespace Workshop.Services
             {
                 sb.AppendLine($"{indent}INTEGER: {integer.Value}");
             }
-            else if (obj is DerGeneralizedTime time)
+            else if (obj is Asn1GeneralizedTime time)
             {
                 sb.AppendLine($"{indent}GENERALIZED TIME: {time.ToDateTime():yyyy-MM-dd HH:mm:ss}");
             }

@@ -247,11 +247,11 @@ namespace Workshop.Services
             {
                 var asn1Object = taggedObject.GetObject();
 
-                if (asn1Object is DerGeneralizedTime generalizedTime)
+                if (asn1Object is Asn1GeneralizedTime generalizedTime)
                 {
                     return generalizedTime.ToDateTime();
                 }
-                else if (asn1Object is DerUtcTime utcTime)
+                else if (asn1Object is Asn1UtcTime utcTime)
                 {
                     return utcTime.ToDateTime();
                 }
