@@ -10,7 +10,7 @@ dotnet build -nologo -v q Workshop.slnx
 PORT=$(sed -n 's/^PortName=//p' 002_Workshop/Settings.ini | tr -d '\r')
 socat PTY,link="$PORT",raw,echo=0 PTY,link="$PORT-vu",raw,echo=0 &
 SOCAT=$!
-trap 'kill $VU $SOCAT 2>/dev/null' EXIT
+trap 'rc=$?; kill $VU $SOCAT 2>/dev/null || true; exit $rc' EXIT
 while [ ! -e "$PORT-vu" ]; do sleep 0.1; done
 mono stubs/VuStub/bin/Debug/net48/VuStub.exe stubs/VuStub/vu.txt "$PORT-vu" 2>/tmp/vustub.log &
 VU=$!
