@@ -16,25 +16,24 @@ public class AppLogTests
     private static string CurrentText => File.ReadAllText(AppLogger.GetCurrentLogFilePath());
     private static string Unique(string text) => text + " " + Guid.NewGuid().ToString("N");
 
-    /// <summary>A shown form with a text box and a status label, on its own UI thread.</summary>
+    /// <summary>A shown form with a text box and a status label, on the tests' UI thread.</summary>
     private sealed class Window : IDisposable
     {
         public Form Form; public TextBox Box; public StatusStrip Strip; public ToolStripStatusLabel Label;
-        private readonly Thread thread;
 
         public Window()
         {
             var shown = new ManualResetEventSlim();
-            thread = new Thread(() =>
+            UiThread.Invoke(() =>
             {
                 Form = new Form();
                 Form.Controls.Add(Box = new TextBox { Multiline = true, Dock = DockStyle.Fill, Text = "old" });
                 Form.Controls.Add(Strip = new StatusStrip());
                 Strip.Items.Add(Label = new ToolStripStatusLabel("old"));
                 Form.Shown += (s, e) => shown.Set();
-                Application.Run(Form);
-            }) { IsBackground = true };
-            thread.Start();
+                Form.Show();
+                return Form;
+            });
             Assert.True(shown.Wait(10000), "form not shown");
         }
 
@@ -43,7 +42,6 @@ public class AppLogTests
         public void Dispose()
         {
             Form.Invoke((Action)Form.Close);
-            thread.Join(5000);
         }
     }
 

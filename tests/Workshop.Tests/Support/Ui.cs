@@ -8,8 +8,7 @@ using System.Windows.Forms;
 namespace Workshop.Tests
 {
     /// <summary>
-    /// Runs a form on a thread of its own with a message loop, as the program does, closes the
-    /// message boxes it shows (their texts are kept in Messages) and hands any other dialog to
+    /// Shows a form on the tests' UI thread, closes the message boxes it shows (their texts are kept in Messages) and hands any other dialog to
     /// Dialogs.
     /// </summary>
     public sealed class Ui : IDisposable
@@ -21,7 +20,6 @@ namespace Workshop.Tests
         public readonly List<string> Messages = new List<string>();
         public Func<Form, bool> Dialogs = form => false;
         private readonly HashSet<Form> handled = new HashSet<Form>();
-        private readonly Thread thread;
         private volatile bool stop;
 
         public Ui(Func<Form> create)
@@ -31,14 +29,13 @@ namespace Workshop.Tests
             GC.Collect();
             GC.WaitForPendingFinalizers();
             var shown = new ManualResetEventSlim();
-            thread = new Thread(() =>
+            UiThread.Invoke(() =>
             {
                 Form = create();
                 Form.Shown += (s, e) => shown.Set();
-                Application.Run(Form);
-            }) { IsBackground = true };
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
+                Form.Show();
+                return Form;
+            });
             if (!shown.Wait(30000))
                 throw new TimeoutException("The form did not open");
             new Thread(Watch) { IsBackground = true }.Start();
@@ -142,14 +139,48 @@ namespace Workshop.Tests
         {
             try
             {
-                if (Form.IsHandleCreated)
-                    Form.BeginInvoke((Action)Form.Close);
-                thread.Join(30000);
+                UiThread.Invoke(() =>
+                {
+                    if (!Form.IsDisposed)
+                        Form.Close();
+                    return Form;
+                });
+                WaitFor(() => Form.IsDisposed);
             }
             finally
             {
                 stop = true;
             }
+        }
+    }
+
+    /// <summary>
+    /// The one UI thread of the tests, as the program has one: every form is made and shown on it.
+    /// </summary>
+    public static class UiThread
+    {
+        private static Control marshal;
+
+        public static T Invoke<T>(Func<T> action)
+        {
+            lock (typeof(UiThread))
+            {
+                if (marshal == null)
+                {
+                    var ready = new ManualResetEventSlim();
+                    var thread = new Thread(() =>
+                    {
+                        marshal = new Control();
+                        marshal.CreateControl();
+                        ready.Set();
+                        Application.Run();
+                    }) { IsBackground = true };
+                    thread.SetApartmentState(ApartmentState.STA);
+                    thread.Start();
+                    ready.Wait();
+                }
+            }
+            return (T)marshal.Invoke(action);
         }
     }
 }
