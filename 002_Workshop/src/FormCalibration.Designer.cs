@@ -47,7 +47,9 @@ namespace Workshop
 
                     if (selectedModel.SpeedRatioPrimaryShaft.Length > 1)
                     {
-                        if (comboBox_PulsesPerRevolutionOfOutputShaft == null)
+                        // The combo box is shared by every opening of the screen; a closed screen took
+                        // its own with it.
+                        if (comboBox_PulsesPerRevolutionOfOutputShaft == null || comboBox_PulsesPerRevolutionOfOutputShaft.IsDisposed)
                         {
                             comboBox_PulsesPerRevolutionOfOutputShaft = new ComboBox
                             {

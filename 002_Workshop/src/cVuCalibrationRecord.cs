@@ -410,9 +410,9 @@ namespace Workshop
 
             public override Control FromControls()
             {
-                if (FormCalibration.isComboBoxMode && FormCalibration.comboBox_PulsesPerRevolutionOfOutputShaft != null)
+                ComboBox combo = FormCalibration.comboBox_PulsesPerRevolutionOfOutputShaft;
+                if (FormCalibration.isComboBoxMode && combo != null && !combo.IsDisposed)
                 {
-                    ComboBox combo = FormCalibration.comboBox_PulsesPerRevolutionOfOutputShaft;
                     return FromText(combo.Text) ? null : combo;
                 }
                 return base.FromControls();

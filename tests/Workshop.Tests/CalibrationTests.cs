@@ -193,28 +193,35 @@ namespace Workshop.Tests
         [Fact]
         public void Catalogue_SetsTheCanFieldsAndThePulsesChoice()
         {
+            Manufacturer maker = VehicleData.GetManufacturers().First(x => x.Models.Any(m => m.SpeedRatioPrimaryShaft.Length > 1)
+                && x.Models.Any(m => m.SpeedRatioPrimaryShaft.Length == 1));
+            Model several = maker.Models.First(m => m.SpeedRatioPrimaryShaft.Length > 1);
+            Model single = maker.Models.First(m => m.SpeedRatioPrimaryShaft.Length == 1);
             using (var line = new VirtualLine(withVu: false))
-            using (var ui = OpenCalibration(line, false))
             {
-                Manufacturer maker = VehicleData.GetManufacturers().First(x => x.Models.Any(m => m.SpeedRatioPrimaryShaft.Length > 1));
-                Model several = maker.Models.First(m => m.SpeedRatioPrimaryShaft.Length > 1);
-                Model single = maker.Models.FirstOrDefault(m => m.SpeedRatioPrimaryShaft.Length == 1);
-                ComboBox makers = ui.Get<ComboBox>("comboManufacturer");
-                ComboBox models = ui.Get<ComboBox>("comboModel");
-                ui.Do(makers, () => makers.SelectedIndex = VehicleData.GetManufacturers().FindIndex(x => x.Id == maker.Id) + 1);
-                ui.Do(models, () => models.SelectedIndex = maker.Models.IndexOf(several) + 1);
-
-                Assert.Equal((int)several.CanSpeed, ui.Get<ComboBox>("comboBox_CAN1_can_speed").SelectedIndex);
-                Assert.Equal((int)several.Protocol, ui.Get<ComboBox>("comboBox_CAN1_Identifier_Type").SelectedIndex);
-                Assert.Equal((int)several.TCO1period, ui.Get<ComboBox>("comboBox_CAN1_Interval_TCO1").SelectedIndex);
-                Assert.Equal(several.TCO1priority, ui.Get<ComboBox>("comboBox_Can1Tco1Priority").SelectedIndex);
-                Assert.True(FormCalibration.isComboBoxMode);
-                Assert.Equal(several.SpeedRatioPrimaryShaft[0].ToString(), ui.Text("comboBox_PulsesPerRevolutionOfOutputShaft"));
-                if (single != null)
+                // The pulses choice comes back when the screen is opened a second time.
+                for (int opening = 0; opening < 2; opening++)
                 {
-                    ui.Do(models, () => models.SelectedIndex = maker.Models.IndexOf(single) + 1);
-                    Assert.False(FormCalibration.isComboBoxMode);
-                    Assert.Equal(single.SpeedRatioPrimaryShaft[0].ToString(), ui.Text("textBox_PulsesPerRevolutionOfOutputShaft"));
+                    using (var ui = OpenCalibration(line, false))
+                    {
+                        ComboBox makers = ui.Get<ComboBox>("comboManufacturer");
+                        ComboBox models = ui.Get<ComboBox>("comboModel");
+                        ui.Do(makers, () => makers.SelectedIndex = VehicleData.GetManufacturers().FindIndex(x => x.Id == maker.Id) + 1);
+                        ui.Do(models, () => models.SelectedIndex = maker.Models.IndexOf(several) + 1);
+
+                        Assert.Equal((int)several.CanSpeed, ui.Get<ComboBox>("comboBox_CAN1_can_speed").SelectedIndex);
+                        Assert.Equal((int)several.Protocol, ui.Get<ComboBox>("comboBox_CAN1_Identifier_Type").SelectedIndex);
+                        Assert.Equal((int)several.TCO1period, ui.Get<ComboBox>("comboBox_CAN1_Interval_TCO1").SelectedIndex);
+                        Assert.Equal(several.TCO1priority, ui.Get<ComboBox>("comboBox_Can1Tco1Priority").SelectedIndex);
+                        Assert.True(FormCalibration.isComboBoxMode);
+                        Assert.Equal(several.SpeedRatioPrimaryShaft[0].ToString(), ui.Text("comboBox_PulsesPerRevolutionOfOutputShaft"));
+                        if (opening == 1)
+                        {
+                            ui.Do(models, () => models.SelectedIndex = maker.Models.IndexOf(single) + 1);
+                            Assert.False(FormCalibration.isComboBoxMode);
+                            Assert.Equal(single.SpeedRatioPrimaryShaft[0].ToString(), ui.Text("textBox_PulsesPerRevolutionOfOutputShaft"));
+                        }
+                    }
                 }
             }
         }

@@ -71,7 +71,7 @@ namespace Workshop.Tests
 
         public T Find<T>() where T : Form
         {
-            return Application.OpenForms.OfType<T>().FirstOrDefault();
+            return UiThread.Invoke(() => Application.OpenForms.OfType<T>().FirstOrDefault());
         }
 
         /// <summary>

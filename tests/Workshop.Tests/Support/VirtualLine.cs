@@ -19,6 +19,7 @@ namespace Workshop.Tests
         public readonly cSettings Settings;
         private readonly Process socat;
         private readonly VuStub.TtyStream vuStream;
+        private readonly string vuData;
 
         public VirtualLine(bool withVu = true, Func<string, bool> dropLine = null, bool useGarlavik = false)
         {
@@ -34,8 +35,9 @@ namespace Workshop.Tests
             if (withVu)
             {
                 string[] data = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vu.txt"));
-                File.WriteAllLines(name + "-vu.txt", Array.FindAll(data, line => dropLine == null || !dropLine(line)));
-                var vu = new VuStub.Tachograph(name + "-vu.txt") { Log = TextWriter.Null };
+                vuData = name + "-vu.txt";
+                File.WriteAllLines(vuData, Array.FindAll(data, line => dropLine == null || !dropLine(line)));
+                var vu = new VuStub.Tachograph(vuData) { Log = TextWriter.Null };
                 vuStream = new VuStub.TtyStream(Device);
                 new Thread(() => { try { vu.Serve(vuStream, vuStream); } catch (IOException) { } }) { IsBackground = true }.Start();
             }
@@ -46,6 +48,8 @@ namespace Workshop.Tests
             try { socat.Kill(); } catch (InvalidOperationException) { }
             socat.WaitForExit(2000);
             vuStream?.Dispose();
+            if (vuData != null)
+                File.Delete(vuData);
         }
     }
 }
