@@ -541,7 +541,7 @@ namespace SmartCardsCommands
             byte[] part = new byte[0xFF];
             int DataLength = Cert.Length;
 
-            while (DataLength >= 0xFF)
+            while (DataLength > 0xFF)
             {
                 byte[] send11 = { 0x10, 0x2A, 0x00, 0xAE, 0xFF };
                 Array.Copy(Cert, Cert.Length - DataLength, part, 0, 0xFF);
@@ -586,10 +586,9 @@ namespace SmartCardsCommands
                 DataLength = DataLength - DataLength;
             }
 
-            // On success this returns the transport result 0, not 0x9000. Callers must treat 0 as
-            // success here, unlike the other commands. An empty Cert sends nothing and also
-            // returns 0.
-            return lResult;
+            // On success this returns status word 0x9000, like the other commands. An empty Cert
+            // sends nothing and also returns 0x9000.
+            return 0x9000;
 
         }
 

@@ -606,8 +606,8 @@ namespace Workshop
 
 
 		/// <summary>
-		/// Builds a line of hex bytes separated by spaces, with each byte padded to two digits,
-		/// such as "0a ff ".
+		/// Logs the frame as a line of hex bytes separated by spaces, each padded to two digits,
+		/// such as "Tx 10:15:02:123 - 0A FF ".
 		/// </summary>
 		public void LogData(string TxRx, byte[] Data, int Len)
 		{
@@ -621,6 +621,7 @@ namespace Workshop
 				data_Cur += Convert.ToString(Data[i], 16);
 				data_Cur += " ";
 			}
+			cLog.ToFile(true, true, true, TxRx + " " + DateTime.Now.ToString("hh:mm:ss:fff") + " - " + data_Cur.ToUpper());
 		}
 	}
 

@@ -526,8 +526,8 @@ namespace Workshop
                 
                 foreach (var param in readParams)
                 {
-                    // Only save supported params that were actually read
-                    if (param.Support)
+                    // Only save supported read-only params; the written ones are already stored
+                    if (param.Support && param.ReadOnly)
                     {
                         calibrationDb.WriteCalibrationParameter(calibrationId, param);
                     }
@@ -584,8 +584,9 @@ namespace Workshop
             Task1 = new Thread(ProcessReadCalibration);
             Task1.Priority = ThreadPriority.AboveNormal;
             Task1.Start();
-            // Only one keep-alive thread is ever created per form. A new read reuses it.
-            if (TaskTesterPresent == null)
+            // Only one keep-alive thread runs at a time. A new read reuses a running one and
+            // starts a new one when none runs, e.g. after a write has ended the last one.
+            if (TaskTesterPresent == null || !TaskTesterPresent.IsAlive)
             {
                 TaskTesterPresent = new Thread(ProcessTaskTesterPresent);
                 TaskTesterPresent.Priority = ThreadPriority.AboveNormal;

@@ -89,6 +89,7 @@ namespace Workshop
             FormCalibration formCalibration = new FormCalibration(this, settings, isDeviceFound, tachoData);
             formCalibration.ShowDialog(this);
             isDeviceFound |= formCalibration.Calibration.Data.readed;
+            formCalibration.Dispose();
         }
 
         /// <summary>

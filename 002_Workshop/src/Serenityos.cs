@@ -134,8 +134,8 @@ namespace Workshop
                 cLog.ToFile(true, true, true, "Tx " + DateTime.Now.ToString("hh:mm:ss:fff") + " Запрашиваем НКМ: " + "0x" + Convert.ToString(Command.TxCod, 16));
                 if ((Result = Run(Command.TxData, ref Command.RxData)) == 0)
                 {
-                    cLog.ToFile(true, true, true, "Tx " + DateTime.Now.ToString("hh:mm:ss:fff") + " Команда выполнена: " + "0x" + Convert.ToString(Command.RxCod, 16));
                     Command.DeSerialize();
+                    cLog.ToFile(true, true, true, "Tx " + DateTime.Now.ToString("hh:mm:ss:fff") + " Команда выполнена: " + "0x" + Convert.ToString(Command.RxCod, 16));
                     return Result;
                 }
                 else
@@ -441,7 +441,7 @@ namespace Workshop
                     FullCardNumber.cardNumber =
                         Card.Files.WorkshopFiles.EF_Ident_Data_0520.CardIdentification.cardNumber;
                     cardExpiryDate = Card.Files.WorkshopFiles.EF_Ident_Data_0520.CardIdentification.cardExpiryDate;
-                    cardInsertionTime = DateTime.Now;
+                    cardInsertionTime = DateTime.UtcNow;
                     vehicleOdometerValueAtInsertion.value = 0;
                     cardSlotNumber = 2;
                     cardWithdrawalTime = Tools.UNIXToDateTime(uint.MaxValue);
@@ -476,7 +476,7 @@ namespace Workshop
                 /// </summary>
                 public void tPrepVuCardIDRecord_Taking_Card(cCard Card)
                 {
-                    cardWithdrawalTime = DateTime.Now;
+                    cardWithdrawalTime = DateTime.UtcNow;
                     vehicleOdometerValueAtWithdrawal.value = 0;
                 }
 

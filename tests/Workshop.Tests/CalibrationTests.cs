@@ -115,11 +115,15 @@ namespace Workshop.Tests
                 Assert.Equal(CardAuthTests.CardNumber, Scalar($"SELECT MasterCardNumber FROM CalibrationRecords WHERE Id = {id}"));
                 Assert.Equal(CardAuthTests.NkmKey, Scalar($"SELECT SkziNumber FROM CalibrationRecords WHERE Id = {id}"));
                 Assert.StartsWith("014B3535354B4B3737", (string)Scalar($"SELECT Value FROM CalibrationParameters WHERE CalibrationId = {id} AND Name = 'VehicleRegistrationNumber'"));
+                // Each parameter is stored once: the written ones, then the read-only ones.
+                Assert.Equal(0L, Scalar($"SELECT COUNT(*) - COUNT(DISTINCT Name) FROM CalibrationParameters WHERE CalibrationId = {id}"));
 
                 // A new read shows what the tachograph keeps.
                 ui.Do(vrn, () => vrn.Text = "");
                 ui.Click("button_StartCalibration", form);
                 Ui.WaitFor(() => ui.Text("textBox_VehicleRegistrationNumber", form) == "K555KK77");
+                // The write ended the keep-alive thread; the new session has one again.
+                Assert.True(form.TaskTesterPresent.IsAlive);
                 ui.Do(form, form.Close);
                 Ui.WaitFor(() => ui.Find<FormCalibration>() == null);
             }

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Workshop.Tests
@@ -46,6 +48,10 @@ namespace Workshop.Tests
                     Assert.Equal(CardNumber, main.tachoData.CardMasterNumber);
                     Assert.Equal(NkmKey, main.tachoData.SkziNumber);
                     Assert.True(main.isDeviceFound);
+                    // The card record carries the insertion time as UTC, like every tachograph time.
+                    Assert.InRange(Tools.DateTimeToUNIX(main.NKM.Data.VuCardIDRecord.cardInsertionTime) - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), -60, 60);
+                    // Every K-line frame reaches the log.
+                    Assert.Matches(@"Rx \d\d:\d\d:\d\d:\d{3} - [0-9A-F]{2} ", ui.Text("textBox_Log"));
                     // The NKM holds the card as entered (bit 5 of its fourth status byte).
                     Assert.Equal(0x20, NkmStatus4(line.Settings) & 0x20);
                 }
@@ -83,8 +89,38 @@ namespace Workshop.Tests
             {
                 Ui.WaitFor(() => ui.HasMessage("Карта не авторизована в СКЗИ"));
                 Assert.True(ui.HasMessage("СКЗИ не принял идентификатор ключа Карты!"));
+                // The module's reply code is logged as read.
+                Assert.Contains("Команда выполнена: 0x71", ui.Text("textBox_Log"));
                 Assert.False(((FormMain)ui.Form).isCardAuthorized);
                 Assert.Null(((FormMain)ui.Form).tachoData.SkziNumber);
+            }
+        }
+
+        [Fact]
+        public void Card_RefusingTheNkmKey_TakesItFromTheNkmCertificateAndGoesOn()
+        {
+            // The card takes only the NKM's CA key; the NKM certificate (510 bytes, two full
+            // pieces of 255) holds the NKM key, which the card takes once the chain has ended.
+            string card = Path.Combine(Path.GetTempPath(), "wt-card-" + Guid.NewGuid().ToString("N") + ".txt");
+            string stubCard = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "stubs", "pcsc", "card.txt");
+            File.WriteAllText(card, File.ReadAllText(stubCard).Replace(string.Join(" ", Enumerable.Repeat("B1", 16)), string.Join(" ", Enumerable.Repeat("B2", 16))));
+            string[] cert = Enumerable.Range(0, 17).Select(i => "nkm.cert " + string.Join(" ", Enumerable.Range(0, 30).Select(j => i == 0 && j < 16 ? "B1" : ((i * 30 + j) % 256).ToString("X2")))).ToArray();
+            Environment.SetEnvironmentVariable("PCSC_STUB_CARD", card);
+            try
+            {
+                using (var line = new VirtualLine(dropLine: x => x.StartsWith("nkm.cert"), addLines: cert))
+                using (var ui = Authenticate())
+                {
+                    FormMain main = (FormMain)ui.Form;
+                    Ui.WaitFor(() => main.isCardAuthorized || ui.Messages.Count > 0);
+                    Assert.Empty(ui.Messages);
+                    Assert.Contains("Запрашиваем НКМ: 0x44", ui.Text("textBox_Log"));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PCSC_STUB_CARD", null);
+                File.Delete(card);
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Workshop;
 
@@ -10,7 +11,7 @@ namespace Workshop.Tests
     /// A virtual K-line for a test: a socat pty pair whose program end is the port of the
     /// Settings.ini beside the tests (where the program reads it); the other end is served by the tachograph stand-in (when a data file is given)
     /// or left to the test (Device). The stand-in starts from stubs/VuStub/vu.txt, less the lines
-    /// that dropLine picks.
+    /// that dropLine picks, plus addLines.
     /// </summary>
     public sealed class VirtualLine : IDisposable
     {
@@ -21,7 +22,7 @@ namespace Workshop.Tests
         private readonly VuStub.TtyStream vuStream;
         private readonly string vuData;
 
-        public VirtualLine(bool withVu = true, Func<string, bool> dropLine = null, bool useGarlavik = false)
+        public VirtualLine(bool withVu = true, Func<string, bool> dropLine = null, bool useGarlavik = false, string[] addLines = null)
         {
             string name = Path.Combine(Path.GetTempPath(), "wt-" + Guid.NewGuid().ToString("N").Substring(0, 8));
             Port = name + "-kline";
@@ -36,7 +37,7 @@ namespace Workshop.Tests
             {
                 string[] data = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vu.txt"));
                 vuData = name + "-vu.txt";
-                File.WriteAllLines(vuData, Array.FindAll(data, line => dropLine == null || !dropLine(line)));
+                File.WriteAllLines(vuData, Array.FindAll(data, line => dropLine == null || !dropLine(line)).Concat(addLines ?? new string[0]));
                 var vu = new VuStub.Tachograph(vuData) { Log = TextWriter.Null };
                 vuStream = new VuStub.TtyStream(Device);
                 new Thread(() => { try { vu.Serve(vuStream, vuStream); } catch (IOException) { } }) { IsBackground = true }.Start();
