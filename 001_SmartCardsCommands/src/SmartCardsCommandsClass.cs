@@ -225,6 +225,7 @@ namespace SmartCardsCommands
             lResult = SCardGetAttrib(phCard, SCARD_ATTR_ATR_STRING, atrBuf, ref atrLen);
             if (lResult != 0)
             {
+                SCardDisconnect(phCard, SCARD_LEAVE_CARD);
                 return Rv = 2;
             }
             // Formats as space-separated hex, for example bytes 0x3B 0x02 become "3B 02".
@@ -270,6 +271,7 @@ namespace SmartCardsCommands
         {
             uint Rv = 0;
             Rv = (uint)SCardReleaseContext(hContext);
+            hContext = IntPtr.Zero;
 
             return Rv;
         }
@@ -758,7 +760,7 @@ namespace SmartCardsCommands
 
             while (P3 >= 0xF0)
             {
-                Array.Copy(data_TX, position, buff, 0, 0xF0);
+                Array.Copy(data_TX, position - (P1 * 256 + P2), buff, 0, 0xF0);
                 lResult = Card_UpdateBinary((byte)(position / 256), (byte)(position % 256), 0xF0, buff);
                 if (lResult != 0x9000)
                 {
@@ -770,7 +772,7 @@ namespace SmartCardsCommands
 
             if (P3 > 0)
             {
-                Array.Copy(data_TX, position, buff, 0, P3);
+                Array.Copy(data_TX, position - (P1 * 256 + P2), buff, 0, P3);
                 // buff is shortened to P3 so the last APDU carries exactly P3 data bytes after the
                 // header.
                 Array.Resize(ref buff, P3);

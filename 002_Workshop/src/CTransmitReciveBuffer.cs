@@ -317,6 +317,7 @@ namespace Workshop
 			UInt32 serial_result = UInt32.MaxValue;
 			Stopwatch sw1 = new Stopwatch();
 			sw1.Start();
+			error_byte = 0;
 
 			// Each pass reads one byte with a 40 ms wait; a silent port or a discarded frame loops
 			// back here until the overall Timeout runs out, so a single call can take up to about
@@ -383,6 +384,11 @@ namespace Workshop
 									continue;
 								}
 								temp_buffer.LEN = byte_get;
+								// LEN counts the SID, so a frame with LEN 0 is dropped.
+								if (temp_buffer.LEN == 0)
+								{
+									continue;
+								}
 								serial_result = GetByte(ref byte_get, Port, 40);
 								if (serial_result != 0)
 								{
@@ -395,12 +401,10 @@ namespace Workshop
 									serial_result = GetByte(ref byte_get, Port, 40);
 									if (serial_result != 0)
 									{
-										// error_byte is a field that is never reset, so once more
-										// than 50 byte timeouts have built up over this object's
-										// life, any later timeout inside a frame ends the body
-										// read at once.
+										// More than 50 byte timeouts in this call, or the end of
+										// Timeout, ends the body read.
 										error_byte++;
-										if (error_byte > 50)
+										if (error_byte > 50 || sw1.ElapsedMilliseconds >= Timeout)
 										{
 											break;
 										}
@@ -441,10 +445,10 @@ namespace Workshop
 								// 300. LEN counts the SID plus the data, so 300 means 299 data
 								// bytes.
 								temp_buffer.LEN = (ushort)(rx_len_l + rx_len_h * 256);
-								// Rejects lengths whose data part would not fit in DATA (4096
-								// bytes); the frame is dropped and the search for a header starts
-								// again.
-								if (temp_buffer.LEN - 1 > temp_buffer.DATA.Length)
+								// Rejects LEN 0 (it counts the SID) and lengths whose data part
+								// would not fit in DATA (4096 bytes); the frame is dropped and the
+								// search for a header starts again.
+								if (temp_buffer.LEN == 0 || temp_buffer.LEN - 1 > temp_buffer.DATA.Length)
 								{
 									continue;
 								}
@@ -461,7 +465,7 @@ namespace Workshop
 									if (serial_result != 0)
 									{
 										error_byte++;
-										if (error_byte > 50)
+										if (error_byte > 50 || sw1.ElapsedMilliseconds >= Timeout)
 										{
 											break;
 										}

@@ -58,8 +58,8 @@ namespace Workshop
                 MessageBox.Show("Считыватель карт не найден!");
                 return;
             }
-            // One card object serves every authentication: ReadForAuth reconnects it, and a second
-            // object would disconnect the shared reader when the first one is finalized.
+            // One card object serves every authentication: ReadForAuth reconnects it, while a second
+            // object could not connect as long as the first one's reader holds the card.
             if (Card == null)
                 Card = new cCard(readers[0]);
             uint rv = Card.ReadForAuth();

@@ -14,18 +14,20 @@ namespace Workshop
 	{
 		public static cCardReader CardReader;
 		public cLog Log;
+		private cCardReader OwnCardReader;
 
 		/// <summary>
 		/// The finalizer runs on the GC thread at an unknown time and disconnects the shared
-		/// reader, even if a newer cCard is using it.
+		/// reader only while it is still the one this cCard created, not one a newer cCard uses.
 		/// </summary>
 		~cCard()
 		{
-			CardReader.Disconnect();
+			if (CardReader == OwnCardReader)
+				CardReader.Disconnect();
 		}
 		public cCard(string cardReader)
 		{
-			CardReader = new cCardReader(cardReader);
+			CardReader = OwnCardReader = new cCardReader(cardReader);
 		}
 
 		/// <summary>
@@ -42,6 +44,7 @@ namespace Workshop
 			PIN_Form.ShowDialog();
 
 			byte[] PIN = PIN_Form.GetPIN();
+			PIN_Form.Dispose();
 			// A PIN shorter than 8 bytes is rejected before it reaches the card, so no card
 			// attempt is used up; 0xff is returned.
 			if (PIN.Length < 8)
@@ -76,10 +79,13 @@ namespace Workshop
 			// count sets that file's read length.
 			if (Files.FullCardNumber.cardType == eEquipmentType.eET_WORKSHOPCARD)
 			{
-				// Only the last status is returned, so a failed read of 0501 or 0520 is not
-				// reported if 0505 succeeds.
+				// The first failed read of these files ends the reading with its status.
 				rv = Files.WorkshopFiles.EF_ApplicationIdentification_Data_0501.Read();
+				if (rv != 0x9000)
+					return rv;
 				rv = Files.WorkshopFiles.EF_Ident_Data_0520.Read();
+				if (rv != 0x9000)
+					return rv;
 				rv = Files.WorkshopFiles.EF_Vehicles_Used_0505.Read();
 			}
 
@@ -335,11 +341,11 @@ namespace Workshop
 					}
 					public List<cCardVehicleRecord> cardVehicleRecords = new List<cCardVehicleRecord>();
 					/// <summary>
-					/// Records are appended, so reading twice without clearing the list duplicates
-					/// them.
+					/// The list is filled anew from the records of this read.
 					/// </summary>
 					public override void DeSerialize()
 					{
+						this.cardVehicleRecords.Clear();
 						using (MemoryStream ms = new MemoryStream(this.Data))
 						{
 							using (BinaryReader br = new BinaryReader(ms))

@@ -24,7 +24,8 @@ namespace Workshop
 
 		/// <summary>
 		/// If already connected, the reader is disconnected and connected again, giving a fresh
-		/// session; Connected stays false if any step fails.
+		/// session that starts in the MF with no file selected; Connected stays false if any step
+		/// fails.
 		/// </summary>
 		public uint Connect()
 		{
@@ -47,6 +48,8 @@ namespace Workshop
 				if (rv != 0)
 					return rv;
 			}
+			this.SelectedDF = eParentDF.MF;
+			this.SelectedEF = 0;
 			this.Connected = true;
 			return rv;
 		}
@@ -128,8 +131,8 @@ namespace Workshop
 		public uint ReadFile(UInt16 Id, eParentDF ParentDF, ref byte[] Data)
 		{
 			uint rv = 0x0;
-			// The DF and EF selections are cached so a repeat read skips the select commands; the
-			// cache is not cleared on reconnect.
+			// The DF and EF selections are cached so a repeat read skips the select commands; a
+			// connect clears the cache, and selecting the DF clears the selected EF.
 			if (SelectedDF != ParentDF)
 			{
 				rv = this.SmartCard.Card_SelectCatalog(new byte[] { 0xFF, 0x54, 0x41, 0x43, 0x48, 0x4F });
@@ -137,6 +140,7 @@ namespace Workshop
 				{
 					return rv;
 				}
+				SelectedEF = 0;
 			}
 			// SelectedDF is set even when no select was sent, and SelectedEF is set only after a
 			// successful file select.

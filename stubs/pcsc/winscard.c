@@ -11,7 +11,7 @@
  *   PIN         the PIN as ASCII digits
  *   CARDNUMBER  the 18 bytes returned by GET DATA 00 45
  *   KEYID       a 16-byte key id that MSE SET accepts (may appear several times)
- *   FILE xxxx   an elementary file with the hex file id xxxx
+ *   FILE xxxx   an elementary file with the hex file id xxxx, in the tachograph DF
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
@@ -50,6 +50,7 @@ static int tries_left = MAX_TRIES;   /* process memory only */
 
 /* Session state, reset on disconnect */
 static int pin_ok;
+static int df_selected;   /* the tachograph DF; the card starts in the MF */
 static Item *cur_ef;
 static Buf chain;
 static unsigned char pending[8];
@@ -71,6 +72,7 @@ static void reset_session(void)
 {
     int i;
     pin_ok = 0;
+    df_selected = 0;
     cur_ef = NULL;
     free(chain.data);
     chain.data = NULL;
@@ -222,12 +224,13 @@ static unsigned apdu(const unsigned char *s, size_t n, unsigned char *out, size_
         if (p1 == 0x04) {
             static const unsigned char tacho[] = { 0xFF, 0x54, 0x41, 0x43, 0x48, 0x4F };
             if (lc != sizeof tacho || memcmp(data, tacho, lc)) return 0x6A82;
+            df_selected = 1;
             cur_ef = NULL;
             return 0x9000;
         }
         if (p1 == 0x02 && lc == 2) {
             it = find(K_FILE, data[0] * 256u + data[1]);
-            if (!it) return 0x6A82;
+            if (!it || !df_selected) return 0x6A82;
             cur_ef = it;
             return 0x9000;
         }
@@ -241,6 +244,14 @@ static unsigned apdu(const unsigned char *s, size_t n, unsigned char *out, size_
         cnt = cur_ef->len - off < le ? cur_ef->len - off : le;
         memcpy(out, cur_ef->data + off, cnt);
         *outlen = cnt;
+        return 0x9000;
+    }
+
+    case 0xD6: { /* UPDATE BINARY (in memory until the next connect) */
+        size_t off = p1 * 256u + p2;
+        if (!cur_ef) return 0x6986;
+        if (lc == 0 || off + lc > cur_ef->len) return 0x6B00;
+        memcpy(cur_ef->data + off, data, lc);
         return 0x9000;
     }
 

@@ -247,6 +247,19 @@ namespace Workshop.Tests
                 Assert.Equal(cCalibration.cProtocol.eStartCommunication.StopCommunication, form.Calibration.Protocol.Status.StartCommunication);
                 Assert.False(form.TaskTesterPresent.IsAlive);
             }
+            // The keep-alive has already ended on a failed send (the port went away) when the
+            // screen is closed.
+            using (var line = new VirtualLine())
+            using (var ui = OpenCalibration(line))
+            {
+                WaitForRead(ui);
+                var form = (FormCalibration)ui.Form;
+                lock (cCalibration.cProtocol.locker)
+                    form.Calibration.Protocol.Port.Close();
+                Ui.WaitFor(() => ui.HasMessage("Тахограф не отвечает!") && !form.TaskTesterPresent.IsAlive);
+                form.BeginInvoke((Action)form.Close);
+                Ui.WaitFor(() => form.IsDisposed);
+            }
         }
 
         [Fact]

@@ -1,13 +1,16 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using SmartCardsCommands;
 using Xunit;
 
 namespace Workshop.Tests
 {
     /// <summary>
     /// Workshop card authentication from the main window: the card in the PC/SC reader stand-in,
-    /// the NKM behind the tachograph stand-in.
+    /// the NKM behind the tachograph stand-in; and the card objects and commands under it.
     /// </summary>
     public class CardAuthTests
     {
@@ -52,6 +55,10 @@ namespace Workshop.Tests
                     Assert.InRange(Tools.DateTimeToUNIX(main.NKM.Data.VuCardIDRecord.cardInsertionTime) - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), -60, 60);
                     // Every K-line frame reaches the log.
                     Assert.Matches(@"Rx \d\d:\d\d:\d\d:\d{3} - [0-9A-F]{2} ", ui.Text("textBox_Log"));
+                    // A second authentication connects the card again and reads its files anew.
+                    ui.Click("button_AuthCard");
+                    Ui.WaitFor(() => Regex.Matches(ui.Text("textBox_Log"), "авторизована, СКЗИ").Count == 2 || ui.Messages.Count > 0);
+                    Assert.Empty(ui.Messages);
                     // The NKM holds the card as entered (bit 5 of its fourth status byte).
                     Assert.Equal(0x20, NkmStatus4(line.Settings) & 0x20);
                 }
@@ -122,6 +129,51 @@ namespace Workshop.Tests
                 Environment.SetEnvironmentVariable("PCSC_STUB_CARD", null);
                 File.Delete(card);
             }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void DropCard(string reader) => new cCard(reader);
+
+        /// <summary>
+        /// The stand-in's reader, once the readers that earlier tests left behind are finalized.
+        /// </summary>
+        private static string Reader()
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            var readers = new System.Collections.Generic.List<string>();
+            new SmartCardsCommandsClass().Card_GetListReaders(ref readers);
+            return readers[0];
+        }
+
+        [Fact]
+        public void Card_UpdateBinaryFromAnOffset_WritesTheGivenBytesThere()
+        {
+            var card = new SmartCardsCommandsClass();
+            string atr = "";
+            Assert.Equal(0u, card.Card_Connect(Reader(), ref atr));
+            Assert.Equal(0x9000u, card.Card_SelectCatalog(new byte[] { 0xFF, 0x54, 0x41, 0x43, 0x48, 0x4F }));
+            Assert.Equal(0x9000u, card.Card_SelectFileID(0xC200));
+            // 250 bytes from offset 0x10: one piece of 240, then 10.
+            byte[] data = Enumerable.Range(0, 250).Select(i => (byte)(i * 3)).ToArray();
+            Assert.Equal(0x9000u, card.Card_UpdateBinary2B(0x00, 0x10, data.Length, data));
+            byte[] back = new byte[0];
+            Assert.Equal(0x9000u, card.Card_ReadBinary2B(0x00, 0x10, data.Length, ref back));
+            Assert.Equal(data, back);
+            card.Card_Disconnect();
+        }
+
+        [Fact]
+        public void Card_AnOlderCardObjectFinalized_LeavesTheNewerOnesReaderConnected()
+        {
+            string reader = Reader();
+            DropCard(reader);
+            var card = new cCard(reader);
+            Assert.Equal(0u, card.Connect());
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.Equal(0x9000u, card.GetFullCardNumber());
+            Assert.Equal(CardNumber, card.Files.FullCardNumber.cardNumber);
         }
 
         [Fact]

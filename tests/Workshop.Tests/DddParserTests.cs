@@ -41,9 +41,10 @@ namespace Workshop.Tests
             byte[] cut = Der(Octets(Vin), Octets(Vin), Octets(Vin), Octets(Vin)).Take(60).ToArray();
             Assert.Contains("Файл обрезан", Assert.Throws<Exception>(() => parser.ParseDDDFile(cut)).Message);
 
-            // The enhanced reader swallows these and returns empty data.
-            var empty = new EnhancedBouncyCastleParserService().ParseDDDFile(set);
-            Assert.Equal((0, "", DateTime.MinValue), (empty.Version, empty.Vehicle.VIN, empty.CardWithdrawalTime));
+            // The enhanced reader rejects them too.
+            var enhanced = new EnhancedBouncyCastleParserService();
+            Assert.Contains("слишком мал", Assert.Throws<Exception>(() => enhanced.ParseDDDFile(new byte[49])).Message);
+            Assert.Contains("Файл обрезан", Assert.Throws<Exception>(() => enhanced.ParseDDDFile(cut)).Message);
         }
 
         [Fact]

@@ -176,6 +176,12 @@ namespace Workshop.Tests
             Assert.Equal(0u, rx.GetCommand(line.Port, 1000));
             Assert.Equal((C.SRC_IDE, C.TPPR, (byte)0x66), (rx.TGT, rx.SID, rx.DATA[0]));
 
+            // A frame whose length byte is 0 (LEN counts the SID) is dropped; the one after it is taken.
+            byte[] empty = { C.FMT80, C.SRC_IDE, C.SRC_VU, 0, C.TPPR };
+            line.Send(empty.Concat(new[] { (byte)empty.Sum(x => x) }).Concat(Frame(C.FMT80, C.TPPR, new byte[] { 0x77 })).ToArray());
+            Assert.Equal(0u, rx.GetCommand(line.Port, 1000));
+            Assert.Equal((C.TPPR, (byte)0x77), (rx.SID, rx.DATA[0]));
+
             var sw = System.Diagnostics.Stopwatch.StartNew();
             Assert.Equal(uint.MaxValue, rx.GetCommand(line.Port, 300));
             Assert.InRange(sw.ElapsedMilliseconds, 300, 3000);

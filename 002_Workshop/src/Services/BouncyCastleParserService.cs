@@ -15,7 +15,7 @@ namespace Workshop.Services
         /// <summary>
         /// Either returns true or throws, so the bool result carries no information.
         /// </summary>
-        private bool ValidateDDDFile(byte[] fileData)
+        protected bool ValidateDDDFile(byte[] fileData)
         {
             // Anything under 50 bytes is rejected before the ASN.1 reader runs.
             if (fileData.Length < 50)
@@ -141,7 +141,8 @@ namespace Workshop.Services
 
         /// <summary>
         /// Length decides the field. Exactly 17 bytes are taken as VIN and 16 bytes as a card
-        /// number in hex; other lengths fill VIN first, then registration.
+        /// number, as text when printable and in hex otherwise; other lengths fill VIN first, then
+        /// registration.
         /// </summary>
         private void ParseOctetStringData(DerOctetString octetString, TachographData result)
         {
@@ -156,7 +157,8 @@ namespace Workshop.Services
             else if (data.Length == 16)
             {
                 // Example: bytes 0x0A 0x1B become "0A1B", so 16 bytes give 32 hex characters.
-                result.Driver.CardNumber = BitConverter.ToString(data).Replace("-", "");
+                string text = Encoding.UTF8.GetString(data);
+                result.Driver.CardNumber = IsPrintable(text) ? text : BitConverter.ToString(data).Replace("-", "");
             }
             else
             {

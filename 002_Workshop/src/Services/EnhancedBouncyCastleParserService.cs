@@ -5,13 +5,15 @@ using Workshop.Models;
 namespace Workshop.Services
 {
     /// <summary>
-    /// Adds tagged-field parsing on top of the heuristic parser. All base failures are swallowed
-    /// and the tag walk is tried instead.
+    /// Adds tagged-field parsing on top of the heuristic parser. A file that fails validation is
+    /// rejected as in the base parser; other base failures are swallowed and the tag walk is
+    /// tried instead.
     /// </summary>
     public class EnhancedBouncyCastleParserService : BouncyCastleParserService
     {
         public override TachographData ParseDDDFile(byte[] fileData)
         {
+            ValidateDDDFile(fileData);
             try
             {
                 var baseresult = base.ParseDDDFile(fileData);
@@ -51,10 +53,10 @@ namespace Workshop.Services
         }
 
         /// <summary>
-        /// Stops at the first tag 10 inside a sequence. Tagged objects themselves are not descended
-        /// into.
+        /// Stops at the first tag 10 inside a sequence, at any depth, and returns true once found.
+        /// Tagged objects themselves are not descended into.
         /// </summary>
-        private void FindCardWithdrawalTime(Asn1Object asn1Object, TachographData result)
+        private bool FindCardWithdrawalTime(Asn1Object asn1Object, TachographData result)
         {
             // Обработка различных типов ASN.1 объектов для поиска времени изъятия
             if (asn1Object is Asn1Sequence sequence)
@@ -66,11 +68,11 @@ namespace Workshop.Services
                         tagged.TagNo == 10) // Предполагаемый тег для времени изъятия
                     {
                         result.CardWithdrawalTime = GetDateValue(tagged);
-                        return;
+                        return true;
                     }
                     else if (element is Asn1Encodable encodable)
                     {
-                        FindCardWithdrawalTime(encodable.ToAsn1Object(), result);
+                        if (FindCardWithdrawalTime(encodable.ToAsn1Object(), result)) return true;
                     }
                 }
             }
@@ -80,10 +82,11 @@ namespace Workshop.Services
                 {
                     if (element is Asn1Encodable encodable)
                     {
-                        FindCardWithdrawalTime(encodable.ToAsn1Object(), result);
+                        if (FindCardWithdrawalTime(encodable.ToAsn1Object(), result)) return true;
                     }
                 }
             }
+            return false;
         }
 
         /// <summary>

@@ -24,8 +24,8 @@ namespace Workshop.Tests
 
         public Ui(Func<Form> create)
         {
-            // A finalized cCard of an earlier test disconnects the shared card reader: let that
-            // happen now rather than in the middle of this test.
+            // A finalized card reader of an earlier test disconnects the stand-in's one card: let
+            // that happen now rather than in the middle of this test.
             GC.Collect();
             GC.WaitForPendingFinalizers();
             var shown = new ManualResetEventSlim();
