@@ -81,7 +81,7 @@ namespace Workshop
         /// <summary>
         /// Opens a history record for a calibration that is starting. Returns its Id, or -1.
         /// </summary>
-        public int StartCalibrationRecord(string vin, int workshopCode, сVuCalibrationRecord.eCalibrationPurpose purpose,
+        public int StartCalibrationRecord(string vin, int workshopCode, cVuCalibrationRecord.eCalibrationPurpose purpose,
             string workshopName, string workshopAddress, int odometer)
         {
             try
@@ -129,7 +129,7 @@ namespace Workshop
         /// <summary>
         /// Stores one parameter of a record: its name, identifier and bytes in hex.
         /// </summary>
-        public bool WriteCalibrationParameter(int calibrationId, сVuCalibrationRecord.Param param)
+        public bool WriteCalibrationParameter(int calibrationId, cVuCalibrationRecord.Param param)
         {
             return Execute(@"
                 INSERT INTO CalibrationParameters (CalibrationId, Name, Identifier, Value)

@@ -235,7 +235,7 @@ namespace Workshop
             this.groupBox_B7 = new System.Windows.Forms.GroupBox();
             this.checkBox_D6_Enabled = new System.Windows.Forms.CheckBox();
             this.comboBox_D6_Activ_Level = new System.Windows.Forms.ComboBox();
-            this.label_В6_Activ_Level = new System.Windows.Forms.Label();
+            this.label_D6_Activ_Level = new System.Windows.Forms.Label();
             this.textBox_D6_K = new System.Windows.Forms.TextBox();
             this.label_D6_K = new System.Windows.Forms.Label();
             this.tableLayoutPanel28 = new System.Windows.Forms.TableLayoutPanel();
@@ -694,7 +694,7 @@ namespace Workshop
             // 
             // tableLayoutPanel28
             // 
-            this.tableLayoutPanel28.Controls.Add(this.label_В6_Activ_Level, 0, 0);
+            this.tableLayoutPanel28.Controls.Add(this.label_D6_Activ_Level, 0, 0);
             this.tableLayoutPanel28.Controls.Add(this.comboBox_D6_Activ_Level, 1, 0);
             this.tableLayoutPanel28.Controls.Add(this.label_D6_K, 0, 1);
             this.tableLayoutPanel28.Controls.Add(this.textBox_D6_K, 1, 1);
@@ -724,13 +724,13 @@ namespace Workshop
             this.textBox_D6_K.Name = "textBox_D6_K";
             this.textBox_D6_K.TabIndex = 33;
             // 
-            // label_В6_Activ_Level
+            // label_D6_Activ_Level
             // 
-            this.label_В6_Activ_Level.AutoSize = true;
-            this.label_В6_Activ_Level.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.label_В6_Activ_Level.Text = "Активный уровень";
-            this.label_В6_Activ_Level.Name = "label_В6_Activ_Level";
-            this.label_В6_Activ_Level.TabIndex = 34;
+            this.label_D6_Activ_Level.AutoSize = true;
+            this.label_D6_Activ_Level.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label_D6_Activ_Level.Text = "Активный уровень";
+            this.label_D6_Activ_Level.Name = "label_D6_Activ_Level";
+            this.label_D6_Activ_Level.TabIndex = 34;
             // 
             // comboBox_D6_Activ_Level
             // 

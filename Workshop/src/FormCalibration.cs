@@ -82,7 +82,7 @@ namespace Workshop
         private GroupBox groupBox_D6;
         private TextBox textBox_D6_K;
         private CheckBox checkBox_D6_Enabled;
-        private Label label_В6_Activ_Level;
+        private Label label_D6_Activ_Level;
         private ComboBox comboBox_D6_Activ_Level;
         private Label label_D6_K;
         private GroupBox groupBox_B7;
@@ -329,7 +329,7 @@ namespace Workshop
                 Thread.Sleep(70);
                 if (Calibration.StartStandartDiagnosticSession() == 0)
                 {
-                    foreach (сVuCalibrationRecord.Param param in Calibration.Read.Params)
+                    foreach (cVuCalibrationRecord.Param param in Calibration.Read.Params)
                     {
                         Thread.Sleep(25);
                         if (Calibration.Read.tRead(param) != 0)
@@ -376,18 +376,18 @@ namespace Workshop
                 // The value used as the history record's VIN is taken from the parameter named
                 // "vuSerialNumber". If that parameter is missing it stays an empty string, and the
                 // master card and SKZI updates below are keyed by that empty value.
-                var vinParam = Calibration.Read.Params.Find(x => x.Name == "vuSerialNumber") as сVuCalibrationRecord.TvuSerialNumber;
+                var vinParam = Calibration.Read.Params.Find(x => x.Name == "vuSerialNumber") as cVuCalibrationRecord.TvuSerialNumber;
                 if (vinParam != null) calibratedVin = vinParam.value;
 
                 int workshopCode = 0;
-                var fbuParam = Calibration.Write.Params.Find(x => x.Name == "WorkshopCodeFBU") as сVuCalibrationRecord.TWorkshopCodeFBU;
+                var fbuParam = Calibration.Write.Params.Find(x => x.Name == "WorkshopCodeFBU") as cVuCalibrationRecord.TWorkshopCodeFBU;
                 if (fbuParam != null) workshopCode = fbuParam.WorkshopCodeFBU;
 
                 // Initialize DB Record
                 calibrationId = calibrationDb.StartCalibrationRecord(
                     calibratedVin,
                     workshopCode,
-                    сVuCalibrationRecord.eCalibrationPurpose.eCP_PERIODIC_INSPECTION,
+                    cVuCalibrationRecord.eCalibrationPurpose.eCP_PERIODIC_INSPECTION,
                     settings.WorkshopName,
                     settings.WorkshopStreet + ", " + settings.WorkshopCity + ", " + settings.WorkshopPost,
                     0
@@ -470,7 +470,7 @@ namespace Workshop
                                 // If the unit did not report TimeDate, default(DateTime) is passed
                                 // as the calibration time.
                                 DateTime calibrationTime = default(DateTime);
-                                var timeDateValue = timeDateParam as сVuCalibrationRecord.TTimeDate;
+                                var timeDateValue = timeDateParam as cVuCalibrationRecord.TTimeDate;
                                 if (timeDateValue != null) calibrationTime = timeDateValue.value;
 
                                 calibrationDb.UpdateMasterCardNumber(calibratedVin, calibrationTime, _tachoData.CardMasterNumber);
@@ -516,7 +516,7 @@ namespace Workshop
             }
         }
 
-        private void SaveReadOnlyParameters(CalibrationDatabase calibrationDb, int calibrationId, List<сVuCalibrationRecord.Param> readParams)
+        private void SaveReadOnlyParameters(CalibrationDatabase calibrationDb, int calibrationId, List<cVuCalibrationRecord.Param> readParams)
         {
             try
             {
@@ -722,8 +722,8 @@ namespace Workshop
 
             // The shared static control list is rebuilt from this form's tree on every load, so
             // the record code works against the controls of the form opened last.
-            сVuCalibrationRecord.Controls.Clear();
-            сVuCalibrationRecord.Controls.AddRange(GetFormControls().ToArray());
+            cVuCalibrationRecord.Controls.Clear();
+            cVuCalibrationRecord.Controls.AddRange(GetFormControls().ToArray());
             // The workshop code is preset from the settings before any read. A later read can
             // replace it through OutputParams.
             textBox_WorkshopCodeFBU.Text = settings.WorkshopNumberInList;

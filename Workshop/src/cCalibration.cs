@@ -36,7 +36,7 @@ namespace Workshop
         public class cData
         {
             public bool readed = false;
-            public сVuCalibrationRecord VuCalibrationRecord = new сVuCalibrationRecord();
+            public cVuCalibrationRecord VuCalibrationRecord = new cVuCalibrationRecord();
         }
 
         public class cProtocol
@@ -335,9 +335,9 @@ namespace Workshop
         public abstract class cParams
         {
             protected readonly cCalibration Calibration;
-            public List<сVuCalibrationRecord.Param> Params;
+            public List<cVuCalibrationRecord.Param> Params;
 
-            protected cParams(cCalibration Calibration, List<сVuCalibrationRecord.Param> Params)
+            protected cParams(cCalibration Calibration, List<cVuCalibrationRecord.Param> Params)
             {
                 this.Calibration = Calibration;
                 this.Params = Params;
@@ -346,7 +346,7 @@ namespace Workshop
 
         public class cRead : cParams
         {
-            public cRead(cCalibration Calibration, List<сVuCalibrationRecord.Param> Params) : base(Calibration, Params)
+            public cRead(cCalibration Calibration, List<cVuCalibrationRecord.Param> Params) : base(Calibration, Params)
             {
             }
 
@@ -354,7 +354,7 @@ namespace Workshop
             /// ReadDataByIdentifier. An identifier refused as out of range marks the parameter
             /// unsupported and is not an error.
             /// </summary>
-            public uint tRead(сVuCalibrationRecord.Param param)
+            public uint tRead(cVuCalibrationRecord.Param param)
             {
                 cProtocol Protocol = Calibration.Protocol;
                 uint Result = Protocol.Request(C.RDBI, new byte[] { (byte)(param.Id >> 8), (byte)param.Id });
@@ -375,7 +375,7 @@ namespace Workshop
 
         public class cWrite : cParams
         {
-            public cWrite(cCalibration Calibration, List<сVuCalibrationRecord.Param> Params) : base(Calibration, Params)
+            public cWrite(cCalibration Calibration, List<cVuCalibrationRecord.Param> Params) : base(Calibration, Params)
             {
             }
 
@@ -383,7 +383,7 @@ namespace Workshop
             /// WriteDataByIdentifier of the value taken from the controls. A parameter the
             /// tachograph does not support is skipped.
             /// </summary>
-            public uint tWrite(сVuCalibrationRecord.Param param)
+            public uint tWrite(cVuCalibrationRecord.Param param)
             {
                 if (!param.Support)
                     return 0;

@@ -161,7 +161,7 @@ namespace Workshop
 			public cKey_Identificators_C201 EF_Key_Identificators_C201;
 			public cCard_Certificate_GOST EF_Card_Certificate_GOST_C200, EF_CA_Certificate_GOST_C208;
 			public cWorkshopFiles WorkshopFiles = new cWorkshopFiles();
-			public сControlFiles ControlFiles = new сControlFiles();
+			public cControlFiles ControlFiles = new cControlFiles();
 			public cFullCardNumber FullCardNumber = new cFullCardNumber();
 
 			public class cKey_Identificators_C201 : cFile
@@ -373,7 +373,7 @@ namespace Workshop
 					}
 				}
 			}
-			public class сControlFiles
+			public class cControlFiles
 			{
 				cApplication_Identification Application_Identification = new cApplication_Identification();
 				public class cApplication_Identification : cFile

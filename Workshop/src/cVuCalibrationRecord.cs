@@ -9,15 +9,15 @@ using System.Windows.Forms;
 namespace Workshop
 {
     /// <summary>
-    /// The calibration parameters of the vehicle unit (the class name starts with the Cyrillic
-    /// "с", as its callers write it). Each parameter knows its record data identifier, its value
-    /// as the tachograph's bytes and how it is shown in the controls of the calibration screen,
-    /// which it finds by name in the static Controls list: "textBox_" + Name and so on.
+    /// The calibration parameters of the vehicle unit. Each parameter knows its record data
+    /// identifier, its value as the tachograph's bytes and how it is shown in the controls of the
+    /// calibration screen, which it finds by name in the static Controls list: "textBox_" + Name
+    /// and so on.
     /// Standard identifiers use the record layouts of the EU tachograph calibration protocol
     /// (numbers big-endian); the layouts of this product's own FDxx identifiers are in TCAN,
     /// TCAN_AE, TOutput, TPTO, TCANvehicleIdentificationNumber, TVerifyDate and TvuApprovalNumber.
     /// </summary>
-    public class сVuCalibrationRecord
+    public class cVuCalibrationRecord
     {
         /// <summary>
         /// CalibrationPurpose of the EU tachograph regulation.

@@ -279,7 +279,7 @@ namespace Workshop.Tests
                 Assert.Equal(0u, calibration.StartStandartDiagnosticSession());
                 // An identifier refused as out of range is unsupported, not an error, and is
                 // then left out of the write.
-                сVuCalibrationRecord.Param canVin = calibration.Read.Params.Find(x => x.Name == "CANvehicleIdentificationNumber");
+                cVuCalibrationRecord.Param canVin = calibration.Read.Params.Find(x => x.Name == "CANvehicleIdentificationNumber");
                 Assert.Equal(0u, calibration.Read.tRead(canVin));
                 Assert.False(canVin.Support);
                 Assert.Equal(0u, calibration.Write.tWrite(canVin));
