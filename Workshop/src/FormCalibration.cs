@@ -25,7 +25,7 @@ namespace Workshop
         // Tracks the currently selected manufacturer in the UI
         Manufacturer selectedManufacturer;
 
-        public Thread Task1;
+        public Thread TaskCalibration;
         public Thread TaskTesterPresent;
         public Thread TaskK;
         public TextBox textBox_Impulses;
@@ -204,11 +204,11 @@ namespace Workshop
 
 
 
-        public FormCalibration(FormMain frm1, cSettings Settings, bool isDeviceFound, FormMain.TachoData TachoData)
+        public FormCalibration(FormMain formMain, cSettings Settings, bool isDeviceFound, FormMain.TachoData TachoData)
         {
             InitializeComponent();
 
-            this.parent = frm1;
+            this.parent = formMain;
             FormCalibration.settings = Settings;
             this._isDeviceFound = isDeviceFound;
             this._tachoData = TachoData;
@@ -581,9 +581,9 @@ namespace Workshop
         private void button_StartCalibration_Click(object sender, EventArgs e)
         {
             button_StartCalibration.Enabled = false;
-            Task1 = new Thread(ProcessReadCalibration);
-            Task1.Priority = ThreadPriority.AboveNormal;
-            Task1.Start();
+            TaskCalibration = new Thread(ProcessReadCalibration);
+            TaskCalibration.Priority = ThreadPriority.AboveNormal;
+            TaskCalibration.Start();
             // Only one keep-alive thread runs at a time. A new read reuses a running one and
             // starts a new one when none runs, e.g. after a write has ended the last one.
             if (TaskTesterPresent == null || !TaskTesterPresent.IsAlive)
@@ -608,9 +608,9 @@ namespace Workshop
             // they are marked in red. Nothing is sent to the device in that case.
             if (Calibration.Data.VuCalibrationRecord.InputParams() == 0)
             {
-                Task1 = new Thread(ProcessWriteCalibration);
-                Task1.Priority = ThreadPriority.AboveNormal;
-                Task1.Start();
+                TaskCalibration = new Thread(ProcessWriteCalibration);
+                TaskCalibration.Priority = ThreadPriority.AboveNormal;
+                TaskCalibration.Start();
             }
             else
             {
@@ -691,13 +691,13 @@ namespace Workshop
                 this.tableLayoutPanel29.RowStyles[i] = new RowStyle(SizeType.AutoSize);
             }
 
-            int heidth = 250;
+            int height = 250;
 
-            this.groupBox_Tacho.MinimumSize = new System.Drawing.Size(0, heidth);
-            this.groupBox1.MinimumSize = new System.Drawing.Size(0, heidth);
+            this.groupBox_Tacho.MinimumSize = new System.Drawing.Size(0, height);
+            this.groupBox1.MinimumSize = new System.Drawing.Size(0, height);
 
             // groupBox2 gets twice the 250 px minimum height of the other groups, which is 500 px.
-            this.groupBox2.MinimumSize = new System.Drawing.Size(0, heidth * 2);
+            this.groupBox2.MinimumSize = new System.Drawing.Size(0, height * 2);
 
             // The width is set to 1200 and then to 960, with the form hidden, so the layout is
             // recalculated through a size change.
@@ -731,9 +731,9 @@ namespace Workshop
             if (_isDeviceFound)
             {
                 button_StartCalibration.Enabled = false;
-                Task1 = new Thread(ProcessReadCalibration);
-                Task1.Priority = ThreadPriority.AboveNormal;
-                Task1.Start();
+                TaskCalibration = new Thread(ProcessReadCalibration);
+                TaskCalibration.Priority = ThreadPriority.AboveNormal;
+                TaskCalibration.Start();
                 if (TaskTesterPresent == null)
                 {
                     TaskTesterPresent = new Thread(ProcessTaskTesterPresent);
@@ -805,9 +805,9 @@ namespace Workshop
                     e.Cancel = true;
                     lock (cCalibration.cProtocol.locker)
                     {
-                        if (Task1 != null)
+                        if (TaskCalibration != null)
                         {
-                            Task1.Abort();
+                            TaskCalibration.Abort();
                         }
                     }
                     if (TaskTesterPresent != null)
@@ -823,9 +823,9 @@ namespace Workshop
                             Thread.Sleep(2000);
                         }
                     }
-                    Task1 = new Thread(ProcessStopCalibration);
-                    Task1.Priority = ThreadPriority.AboveNormal;
-                    Task1.Start();
+                    TaskCalibration = new Thread(ProcessStopCalibration);
+                    TaskCalibration.Priority = ThreadPriority.AboveNormal;
+                    TaskCalibration.Start();
                     return;
                 }
                 e.Cancel = false;

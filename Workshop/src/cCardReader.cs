@@ -65,9 +65,9 @@ namespace Workshop
 			uint rv = this.SmartCard.Card_VerifyPIN(PIN);
 			return rv;
 		}
-		public uint VerifyCert(byte[] Cerf)
+		public uint VerifyCert(byte[] Cert)
 		{
-			uint rv = this.SmartCard.Card_VerifyCert(Cerf);
+			uint rv = this.SmartCard.Card_VerifyCert(Cert);
 			return rv;
 		}
 

@@ -26,9 +26,9 @@ namespace Workshop
         private readonly object replace = WdReplace.wdReplaceAll;
         private FormCalibration parent;
 
-        public cProtocolCalibrationFile(FormCalibration frm1, cSettings Settings)
+        public cProtocolCalibrationFile(FormCalibration formCalibration, cSettings Settings)
         {
-            parent = frm1;
+            parent = formCalibration;
             settings = Settings;
         }
 

@@ -51,7 +51,7 @@ namespace Workshop
             // XORs all of them.
             CS = tCalcCS_8t();
 
-            Stopwatch Timeout = new Stopwatch(); Timeout.Start();
+            Stopwatch Timer = new Stopwatch(); Timer.Start();
             byte[] Buffer = this.Serialize_8t();
 
             // Count is the full frame length, so it matches the serialized buffer and every byte
@@ -66,8 +66,8 @@ namespace Workshop
                 i++;
                 // Busy-waits about 1 ms after each byte so the device gets a short pause between
                 // bytes.
-                Int64 t1 = Timeout.ElapsedMilliseconds;
-                while (Timeout.ElapsedMilliseconds < t1 + 1) { };
+                Int64 t1 = Timer.ElapsedMilliseconds;
+                while (Timer.ElapsedMilliseconds < t1 + 1) { };
             }
 
             LogData("Tx", Buffer, 4 + DATA.Length);
@@ -86,11 +86,11 @@ namespace Workshop
             uint Error = UInt32.MaxValue;
             byte Byte = 0;
 
-            Stopwatch Timeout1 = new Stopwatch(); Timeout1.Start();
+            Stopwatch Timer = new Stopwatch(); Timer.Start();
 
             // Any byte that breaks the 0x55, 0xAA sequence or fails the checksum restarts the
             // search until the overall time runs out.
-            while (Timeout1.ElapsedMilliseconds < Timeout)
+            while (Timer.ElapsedMilliseconds < Timeout)
             {
                 Error = this.GetByte(ref Byte, Port, 40);
                 if ((Error == 0) && (Byte == Const._55))
@@ -114,7 +114,7 @@ namespace Workshop
                             {
                                 int i = 0;
                                 Rx.DATA = new byte[4];
-                                while ((i < 4) && (Timeout1.ElapsedMilliseconds < Timeout))
+                                while ((i < 4) && (Timer.ElapsedMilliseconds < Timeout))
                                 {
                                     Error = this.GetByte(ref Byte, Port, 40);
                                     if (Error == 0)
@@ -167,15 +167,15 @@ namespace Workshop
             byte[] Buffer = new byte[1];
 
             uint Error = UInt32.MaxValue;
-            Stopwatch Timeout = new Stopwatch(); Timeout.Start();
+            Stopwatch Timer = new Stopwatch(); Timer.Start();
             while (Port.BytesToRead == 0)
             {
-                if (Timeout.ElapsedMilliseconds > TimeOut)
+                if (Timer.ElapsedMilliseconds > TimeOut)
                 {
-                    Timeout.Stop(); return Error;
+                    Timer.Stop(); return Error;
                 }
             }
-            Timeout.Stop();
+            Timer.Stop();
             Port.Read(ref Buffer, 0, 1);
             Error = 0;
             Byte = Buffer[0];
@@ -185,15 +185,15 @@ namespace Workshop
 
         public void LogData(String TxRx, byte[] Data, int Len)
         {
-            string Data1 = "";
+            string Hex = "";
             // Len must not be larger than Data.Length. Bytes below 0x10 get a leading zero so
             // every byte prints as two hex digits.
             for (int i = 0; i < Len; i++)
             {
-                if (Data[i] < 0x10) Data1 = Data1 + "0";
-                Data1 = Data1 + Convert.ToString(Data[i], 16) + " ";
+                if (Data[i] < 0x10) Hex = Hex + "0";
+                Hex = Hex + Convert.ToString(Data[i], 16) + " ";
             }
-            cLog.ToFile(true, true, true, TxRx + " " + DateTime.Now.ToString("hh:mm:ss:fff") + " - " + Data1.ToUpper());
+            cLog.ToFile(true, true, true, TxRx + " " + DateTime.Now.ToString("hh:mm:ss:fff") + " - " + Hex.ToUpper());
         }
 
         /// <summary>
