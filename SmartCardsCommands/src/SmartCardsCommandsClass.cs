@@ -306,23 +306,23 @@ namespace SmartCardsCommands
 
             // P1=04 selects by DF name and P2=0C asks for no response data, which is why only 2
             // status bytes are received. Lc is patched to the name length.
-            byte[] send11 = { 0x00, 0xA4, 0x04, 0x0C, 0x00 };
-            send11[4] = (byte)CatalogName.Length;
-            byte[] receive11 = new byte[2];
-            int Length11 = receive11.Length;
+            byte[] send = { 0x00, 0xA4, 0x04, 0x0C, 0x00 };
+            send[4] = (byte)CatalogName.Length;
+            byte[] receive = new byte[2];
+            int receiveLength = receive.Length;
             uint lResult = 0;
 
-            Array_Concat(ref send11, ref CatalogName);
+            Array_Concat(ref send, ref CatalogName);
 
             lResult = (uint)SCardTransmit(phCard, ref pioSendRequest,
-                send11, (uint)send11.Length,
-                IntPtr.Zero, receive11, ref Length11);
+                send, (uint)send.Length,
+                IntPtr.Zero, receive, ref receiveLength);
 
             if (lResult != 0) return lResult;
 
             // The status word is SW1*256+SW2, so 90 00 becomes 0x9000. PC/SC errors returned above
             // are 0x8010xxxx values, so they cannot collide with a 16-bit status word.
-            return receive11[0] * 256u + receive11[1];
+            return receive[0] * 256u + receive[1];
         }
 
         /// <summary>
@@ -338,21 +338,21 @@ namespace SmartCardsCommands
 
             // P1=02 selects an EF under the current DF, and Lc=02 means FileID must be exactly 2
             // bytes.
-            byte[] send11 = { 0x00, 0xA4, 0x02, 0x0C, 0x02 };
-            byte[] receive11 = new byte[2];
-            int Length11 = receive11.Length;
+            byte[] send = { 0x00, 0xA4, 0x02, 0x0C, 0x02 };
+            byte[] receive = new byte[2];
+            int receiveLength = receive.Length;
 
             uint lResult = 0;
 
-            Array_Concat(ref send11, ref FileID);
+            Array_Concat(ref send, ref FileID);
 
             lResult = (uint)SCardTransmit(phCard, ref pioSendRequest,
-                send11, (uint)send11.Length,
-                IntPtr.Zero, receive11, ref Length11);
+                send, (uint)send.Length,
+                IntPtr.Zero, receive, ref receiveLength);
 
             if (lResult != 0) return lResult;
 
-            return receive11[0] * 256u + receive11[1];
+            return receive[0] * 256u + receive[1];
         }
 
         /// <summary>
@@ -367,19 +367,19 @@ namespace SmartCardsCommands
             pioSendRequest.cbPciLength = 8;
 
             // The ID is sent big-endian, so 0xEF01 goes out as EF 01.
-            byte[] send11 = { 0x00, 0xA4, 0x02, 0x0C, 0x02, (byte)(FileID >> 8), (byte)FileID };
-            byte[] receive11 = new byte[2];
-            int Length11 = receive11.Length;
+            byte[] send = { 0x00, 0xA4, 0x02, 0x0C, 0x02, (byte)(FileID >> 8), (byte)FileID };
+            byte[] receive = new byte[2];
+            int receiveLength = receive.Length;
 
             uint lResult = 0;
 
             lResult = (uint)SCardTransmit(phCard, ref pioSendRequest,
-                send11, (uint)send11.Length,
-                IntPtr.Zero, receive11, ref Length11);
+                send, (uint)send.Length,
+                IntPtr.Zero, receive, ref receiveLength);
 
             if (lResult != 0) return lResult;
 
-            return receive11[0] * 256u + receive11[1];
+            return receive[0] * 256u + receive[1];
         }
 
         /// <summary>
@@ -394,24 +394,24 @@ namespace SmartCardsCommands
             pioSendRequest.cbPciLength = 8;
 
             // Le=0x12 requests 18 data bytes, and the buffer has 2 extra bytes for SW1 SW2.
-            byte[] send11 = { 0x00, 0xCA, 0x00, 0x45, 0x12 };
+            byte[] send = { 0x00, 0xCA, 0x00, 0x45, 0x12 };
             Array.Resize(ref data_RX, 20);
-            int Length11 = data_RX.Length;
+            int receiveLength = data_RX.Length;
 
             uint lResult = 0;
 
             lResult = (uint)SCardTransmit(phCard, ref pioSendRequest,
-                send11, (uint)send11.Length,
-                IntPtr.Zero, data_RX, ref Length11);
+                send, (uint)send.Length,
+                IntPtr.Zero, data_RX, ref receiveLength);
 
             if (lResult != 0) return lResult;
 
-            // The status word is the last two bytes actually received. Length11 was updated by
+            // The status word is the last two bytes actually received. receiveLength was updated by
             // SCardTransmit, and data_RX is then trimmed to the data alone.
-            uint SW_Str = (uint)(data_RX[Length11 - 1 - 1] * 256 + data_RX[Length11 - 1]);
-            Array.Resize(ref data_RX, Length11 - 2);
+            uint StatusWord = (uint)(data_RX[receiveLength - 1 - 1] * 256 + data_RX[receiveLength - 1]);
+            Array.Resize(ref data_RX, receiveLength - 2);
 
-            return SW_Str;
+            return StatusWord;
         }
 
         /// <summary>
@@ -426,22 +426,22 @@ namespace SmartCardsCommands
             pioSendRequest.cbPciLength = 8;
 
             // Le=0x10 asks for a 16-byte challenge; the buffer holds 16 + 2 status bytes.
-            byte[] send11 = { 0x00, 0x84, 0x00, 0x00, 0x10 };
+            byte[] send = { 0x00, 0x84, 0x00, 0x00, 0x10 };
             Array.Resize(ref data_RX, 18);
-            int Length11 = data_RX.Length;
+            int receiveLength = data_RX.Length;
 
             uint lResult = 0;
 
             lResult = (uint)SCardTransmit(phCard, ref pioSendRequest,
-                send11, (uint)send11.Length,
-                IntPtr.Zero, data_RX, ref Length11);
+                send, (uint)send.Length,
+                IntPtr.Zero, data_RX, ref receiveLength);
 
             if (lResult != 0) return lResult;
 
-            uint SW_Str = (uint)(data_RX[Length11 - 1 - 1] * 256 + data_RX[Length11 - 1]);
-            Array.Resize(ref data_RX, Length11 - 2);
+            uint StatusWord = (uint)(data_RX[receiveLength - 1 - 1] * 256 + data_RX[receiveLength - 1]);
+            Array.Resize(ref data_RX, receiveLength - 2);
 
-            return SW_Str;
+            return StatusWord;
         }
 
         public uint Card_GetResponse(byte P3, ref byte[] data_RX)
@@ -450,23 +450,23 @@ namespace SmartCardsCommands
             pioSendRequest.dwProtocol = SCARD_PROTOCOL_T0; // SCARD_PROTOCOL_x; 
             pioSendRequest.cbPciLength = 8;
 
-            byte[] send11 = { 0x00, 0xC0, 0x00, 0x00, P3 };
+            byte[] send = { 0x00, 0xC0, 0x00, 0x00, P3 };
             // The buffer holds P3 data bytes plus SW1 SW2; the final resize leaves only the data.
             Array.Resize(ref data_RX, P3 + 2);
-            int Length11 = data_RX.Length;
+            int receiveLength = data_RX.Length;
 
             uint lResult = 0;
 
             lResult = (uint)SCardTransmit(phCard, ref pioSendRequest,
-                send11, (uint)send11.Length,
-                IntPtr.Zero, data_RX, ref Length11);
+                send, (uint)send.Length,
+                IntPtr.Zero, data_RX, ref receiveLength);
 
             if (lResult != 0) return lResult;
 
-            uint SW_Str = (uint)(data_RX[Length11 - 1 - 1] * 256 + data_RX[Length11 - 1]);
-            Array.Resize(ref data_RX, Length11 - 2);
+            uint StatusWord = (uint)(data_RX[receiveLength - 1 - 1] * 256 + data_RX[receiveLength - 1]);
+            Array.Resize(ref data_RX, receiveLength - 2);
 
-            return SW_Str;
+            return StatusWord;
         }
 
         /// <summary>
@@ -483,20 +483,20 @@ namespace SmartCardsCommands
 
             // Lc=0x12 covers tag 83, length 0x10 and a 16-byte key ID, so KeyId must be 16 bytes
             // for Lc to match.
-            byte[] send11 = { 0x00, 0x22, 0xC1, 0xB6, 0x12, 0x83, 0x10 };
-            Array_Concat(ref send11, ref KeyId);
-            byte[] receive11 = new byte[2];
-            int Length11 = receive11.Length;
+            byte[] send = { 0x00, 0x22, 0xC1, 0xB6, 0x12, 0x83, 0x10 };
+            Array_Concat(ref send, ref KeyId);
+            byte[] receive = new byte[2];
+            int receiveLength = receive.Length;
 
             uint lResult = 0;
 
             lResult = (uint)SCardTransmit(phCard, ref pioSendRequest,
-                send11, (uint)send11.Length,
-                IntPtr.Zero, receive11, ref Length11);
+                send, (uint)send.Length,
+                IntPtr.Zero, receive, ref receiveLength);
 
             if (lResult != 0) return lResult;
 
-            return receive11[0] * 256u + receive11[1];
+            return receive[0] * 256u + receive[1];
         }
 
         /// <summary>
@@ -511,20 +511,20 @@ namespace SmartCardsCommands
             pioSendRequest.cbPciLength = 8;
 
             // Lc=0x50 fixes the authentication data at 80 bytes, so S_RND_CS must be that long.
-            byte[] send11 = { 0x00, 0x82, 0x00, 0x00, 0x50 };
-            Array_Concat(ref send11, ref S_RND_CS);
-            byte[] receive11 = new byte[2];
-            int Length11 = receive11.Length;
+            byte[] send = { 0x00, 0x82, 0x00, 0x00, 0x50 };
+            Array_Concat(ref send, ref S_RND_CS);
+            byte[] receive = new byte[2];
+            int receiveLength = receive.Length;
 
             uint lResult = 0;
 
             lResult = (uint)SCardTransmit(phCard, ref pioSendRequest,
-                send11, (uint)send11.Length,
-                IntPtr.Zero, receive11, ref Length11);
+                send, (uint)send.Length,
+                IntPtr.Zero, receive, ref receiveLength);
 
             if (lResult != 0) return lResult;
 
-            return receive11[0] * 256u + receive11[1];
+            return receive[0] * 256u + receive[1];
         }
 
         public uint Card_VerifyCert(byte[] Cert)
@@ -535,8 +535,8 @@ namespace SmartCardsCommands
 
             uint lResult = 0;
 
-            byte[] receice11 = new byte[2];
-            int Length11 = receice11.Length;
+            byte[] receive = new byte[2];
+            int receiveLength = receive.Length;
             // The certificate goes out in 255-byte pieces sent with CLA 0x10, the ISO 7816
             // command-chaining bit, and the remainder goes out with CLA 0x00 to end the chain. For
             // example, 600 bytes are sent as 255 and 255 chained, then 90 as the final piece.
@@ -545,19 +545,19 @@ namespace SmartCardsCommands
 
             while (DataLength > 0xFF)
             {
-                byte[] send11 = { 0x10, 0x2A, 0x00, 0xAE, 0xFF };
+                byte[] send = { 0x10, 0x2A, 0x00, 0xAE, 0xFF };
                 Array.Copy(Cert, Cert.Length - DataLength, part, 0, 0xFF);
-                Array_Concat(ref send11, ref part);
+                Array_Concat(ref send, ref part);
                 lResult = (uint)SCardTransmit(phCard, ref pioSendRequest,
-                  send11, (uint)send11.Length,
-                  IntPtr.Zero, receice11, ref Length11);
+                  send, (uint)send.Length,
+                  IntPtr.Zero, receive, ref receiveLength);
 
                 if (lResult != 0) return lResult;
 
-                uint SW_Str = (uint)(receice11[0] * 256 + receice11[1]);
-                if (SW_Str != 0x9000)
+                uint StatusWord = (uint)(receive[0] * 256 + receive[1]);
+                if (StatusWord != 0x9000)
                 {
-                    return SW_Str;
+                    return StatusWord;
                 }
 
                 DataLength = DataLength - 0xFF;
@@ -565,24 +565,24 @@ namespace SmartCardsCommands
 
             if (DataLength > 0)
             {
-                byte[] send11 = { 0x00, 0x2A, 0x00, 0xAE, 0x00 };
-                send11[4] = (byte)DataLength;
+                byte[] send = { 0x00, 0x2A, 0x00, 0xAE, 0x00 };
+                send[4] = (byte)DataLength;
                 Array.Copy(Cert, Cert.Length - DataLength, part, 0, DataLength);
                 // The shared buffer is trimmed so that only DataLength bytes are appended after
                 // the header.
                 Array.Resize(ref part, DataLength);
-                Array_Concat(ref send11, ref part);
+                Array_Concat(ref send, ref part);
 
                 lResult = (uint)SCardTransmit(phCard, ref pioSendRequest,
-                  send11, (uint)send11.Length,
-                  IntPtr.Zero, receice11, ref Length11);
+                  send, (uint)send.Length,
+                  IntPtr.Zero, receive, ref receiveLength);
 
                 if (lResult != 0) return lResult;
 
-                uint SW_str = (uint)(receice11[0] * 256 + receice11[1]);
-                if (SW_str != 0x9000)
+                uint StatusWord = (uint)(receive[0] * 256 + receive[1]);
+                if (StatusWord != 0x9000)
                 {
-                    return SW_str;
+                    return StatusWord;
                 }
 
                 DataLength = DataLength - DataLength;
@@ -606,20 +606,20 @@ namespace SmartCardsCommands
             pioSendRequest.cbPciLength = 8;
 
             // Lc=08 requires PIN to be exactly 8 bytes, padded as described above.
-            byte[] send11 = { 0x00, 0x20, 0x00, 0x00, 0x08 };
-            byte[] receive11 = new byte[2];
-            int Length11 = receive11.Length;
+            byte[] send = { 0x00, 0x20, 0x00, 0x00, 0x08 };
+            byte[] receive = new byte[2];
+            int receiveLength = receive.Length;
 
             uint lResult = 0;
 
-            Array_Concat(ref send11, ref PIN);
+            Array_Concat(ref send, ref PIN);
 
             lResult = (uint)SCardTransmit(phCard, ref pioSendRequest,
-                send11, (uint)send11.Length,
-                IntPtr.Zero, receive11, ref Length11);
+                send, (uint)send.Length,
+                IntPtr.Zero, receive, ref receiveLength);
             if (lResult != 0) return lResult;
 
-            return receive11[0] * 256u + receive11[1];
+            return receive[0] * 256u + receive[1];
         }
 
         public uint Card_UnblockPIN(byte[] PIN, byte[] PUK)
@@ -630,21 +630,21 @@ namespace SmartCardsCommands
 
             // Lc=0x10 is the length of PUK plus PIN. PUK is appended first, then PIN, and that
             // order is part of the command.
-            byte[] send11 = { 0x00, 0x2C, 0x00, 0x00, 0x10 };
-            byte[] receive11 = new byte[2];
-            int Length11 = receive11.Length;
+            byte[] send = { 0x00, 0x2C, 0x00, 0x00, 0x10 };
+            byte[] receive = new byte[2];
+            int receiveLength = receive.Length;
 
             uint lResult = 0;
 
-            Array_Concat(ref send11, ref PUK);
-            Array_Concat(ref send11, ref PIN);
+            Array_Concat(ref send, ref PUK);
+            Array_Concat(ref send, ref PIN);
 
             lResult = (uint)SCardTransmit(phCard, ref pioSendRequest,
-                send11, (uint)send11.Length,
-                IntPtr.Zero, receive11, ref Length11);
+                send, (uint)send.Length,
+                IntPtr.Zero, receive, ref receiveLength);
             if (lResult != 0) return lResult;
 
-            return receive11[0] * 256u + receive11[1];
+            return receive[0] * 256u + receive[1];
         }
 
         public uint Card_ReadBinary(byte P1, byte P2, byte P3, ref byte[] data_RX)
@@ -657,21 +657,21 @@ namespace SmartCardsCommands
 
             // P1 and P2 are the offset high and low bytes, and P3 is the number of bytes to read.
             // A P3 of 0 still reserves the 2 status bytes.
-            byte[] send11 = { 0x00, 0xB0, P1, P2, P3 };
+            byte[] send = { 0x00, 0xB0, P1, P2, P3 };
 
             Array.Resize(ref data_RX, P3 + 2);
-            int Length11 = data_RX.Length;
+            int receiveLength = data_RX.Length;
 
             lResult = (uint)SCardTransmit(phCard, ref pioSendRequest,
-                send11, (uint)send11.Length,
-                IntPtr.Zero, data_RX, ref Length11);
+                send, (uint)send.Length,
+                IntPtr.Zero, data_RX, ref receiveLength);
 
             if (lResult != 0) return lResult;
 
-            uint SW_Str = (uint)(data_RX[Length11 - 1 - 1] * 256 + data_RX[Length11 - 1]);
-            Array.Resize(ref data_RX, Length11 - 2);
+            uint StatusWord = (uint)(data_RX[receiveLength - 1 - 1] * 256 + data_RX[receiveLength - 1]);
+            Array.Resize(ref data_RX, receiveLength - 2);
 
-            return SW_Str;
+            return StatusWord;
         }
 
         /// <summary>
@@ -729,25 +729,25 @@ namespace SmartCardsCommands
 
             uint lResult = 0;
 
-            byte[] send11 = { 0x00, 0xD6, P1, P2, P3 };
+            byte[] send = { 0x00, 0xD6, P1, P2, P3 };
 
-            byte[] receive11 = new byte[2];
-            int Length11 = receive11.Length;
+            byte[] receive = new byte[2];
+            int receiveLength = receive.Length;
 
-            Array_Concat(ref send11, ref data_TX);
+            Array_Concat(ref send, ref data_TX);
 
             lResult = (uint)SCardTransmit(phCard, ref pioSendRequest,
-                send11, (uint)send11.Length,
-                IntPtr.Zero, receive11, ref Length11);
+                send, (uint)send.Length,
+                IntPtr.Zero, receive, ref receiveLength);
 
             if (lResult != 0) return lResult;
 
             // The status word is read from the bytes received. Only SW1 SW2 are expected, because
             // UPDATE BINARY returns no data.
-            uint SW_Str = (uint)(receive11[Length11 - 1 - 1] * 256 + receive11[Length11 - 1]);
-            Array.Resize(ref receive11, Length11 - 2);
+            uint StatusWord = (uint)(receive[receiveLength - 1 - 1] * 256 + receive[receiveLength - 1]);
+            Array.Resize(ref receive, receiveLength - 2);
 
-            return SW_Str;
+            return StatusWord;
         }
 
         public uint Card_UpdateBinary2B(byte P1, byte P2, int P3, byte[] data_TX)
