@@ -98,16 +98,14 @@ namespace SmartCardsCommands
         /// </summary>
         public SmartCardsCommandsClass()
         {
-            int lResult = 0;
-            lResult = SCardEstablishContext(SCARD_SHARE_SHARED, IntPtr.Zero, IntPtr.Zero, out hContext);
+            SCardEstablishContext(SCARD_SHARE_SHARED, IntPtr.Zero, IntPtr.Zero, out hContext);
         }
         /// <summary>
         /// Releases the context when the object is collected.
         /// </summary>
         ~SmartCardsCommandsClass()
         {
-            uint lResult = 0;
-            lResult = (uint)SCardReleaseContext(hContext);
+            SCardReleaseContext(hContext);
         }
         /// <summary>
         /// 1.1 SCardListReader
@@ -141,7 +139,7 @@ namespace SmartCardsCommands
             lResult = SCardListReaders(hContext, null, null, ref pchReaders);
             if (lResult != 0)
             {
-                return Rv = 2;
+                return 2;
             }
 
             // Fill name buffer
@@ -149,7 +147,7 @@ namespace SmartCardsCommands
             lResult = SCardListReaders(hContext, null, NameBuffer, ref pchReaders);
             if (lResult != 0)
             {
-                return Rv = 3;
+                return 3;
             }
 
             // Convert char array to ASCII string
@@ -214,7 +212,7 @@ namespace SmartCardsCommands
 
             if (lResult != 0)
             {
-                return Rv = 1;
+                return 1;
             }
 
             // 获取ATR   
@@ -226,7 +224,7 @@ namespace SmartCardsCommands
             if (lResult != 0)
             {
                 SCardDisconnect(phCard, SCARD_LEAVE_CARD);
-                return Rv = 2;
+                return 2;
             }
             // Formats as space-separated hex, for example bytes 0x3B 0x02 become "3B 02".
             ATR = BitConverter.ToString(atrBuf, 0, atrLen).Replace("-", " ");
@@ -251,9 +249,7 @@ namespace SmartCardsCommands
         /// <returns>0：操作成功；其它：SCardDisconnect返回的错误码；</returns>
         public uint Card_Disconnect()
         {
-            uint Rv = 0;
-            Rv = (uint)SCardDisconnect(phCard, SCARD_LEAVE_CARD);
-            return Rv;
+            return (uint)SCardDisconnect(phCard, SCARD_LEAVE_CARD);
         }
 
         /// <summary>
@@ -269,8 +265,7 @@ namespace SmartCardsCommands
         /// <returns>SCardReleaseContext的返回值</returns>
         public uint Card_ReleaseContext()
         {
-            uint Rv = 0;
-            Rv = (uint)SCardReleaseContext(hContext);
+            uint Rv = (uint)SCardReleaseContext(hContext);
             hContext = IntPtr.Zero;
 
             return Rv;
@@ -584,8 +579,6 @@ namespace SmartCardsCommands
                 {
                     return StatusWord;
                 }
-
-                DataLength = DataLength - DataLength;
             }
 
             // On success this returns status word 0x9000, like the other commands. An empty Cert

@@ -160,9 +160,7 @@ namespace Workshop
 		/// </summary>
 		public byte[] Serialize_16t()
 		{
-			MemoryStream    stream_mem = null;
-
-			using (stream_mem = new MemoryStream())
+			using (MemoryStream stream_mem = new MemoryStream())
 			{
 				using (var binWriter = new BinaryWriter(stream_mem))
 				{
@@ -173,7 +171,7 @@ namespace Workshop
 						binWriter.Write(SRC);
 						binWriter.Write(Rev16(LEN));
 						binWriter.Write(SID);
-						binWriter.Write(DATA,0,(int)(LEN-1));
+						binWriter.Write(DATA,0,LEN-1);
 						binWriter.Write(CS);
 					}
 					else
@@ -195,9 +193,7 @@ namespace Workshop
 		/// </summary>
 		public byte[] Serialize_8t()
 		{
-			MemoryStream    stream_mem = null;
-
-			using (stream_mem = new MemoryStream())
+			using (MemoryStream stream_mem = new MemoryStream())
 			{
 				using (var binWriter = new BinaryWriter(stream_mem))
 				{
@@ -208,7 +204,7 @@ namespace Workshop
 						binWriter.Write(SRC);
 						binWriter.Write((byte)LEN);
 						binWriter.Write(SID);
-						binWriter.Write(DATA, 0, (int)(LEN - 1));
+						binWriter.Write(DATA, 0, LEN - 1);
 						binWriter.Write(CS);
 					}
 					else
@@ -276,10 +272,7 @@ namespace Workshop
 			// The checksum has to be worked out after FMT, TGT, SRC, SID, LEN and DATA are set,
 			// because it covers all of them.
 			CS = tCalcCS_16t();
-			Stopwatch   sw1 = new Stopwatch();
-			sw1.Start();
 			byte[] serial_data = Serialize_16t();
-			Int32 length = serial_data.Length;
 			Port.Write(serial_data, 0, serial_data.Length);
 			LogData("Tx", serial_data, serial_data.Length);
 			return 0;
@@ -303,7 +296,6 @@ namespace Workshop
 			CS = tCalcCS_8t();
 			stopWatch.Restart();
 			byte[] serial_data = Serialize_8t();
-			Int32 length = serial_data.Length;
 			Port.Write(serial_data, 0, serial_data.Length);
 			LogData("Tx", serial_data, serial_data.Length);
 			return 0;
@@ -538,23 +530,21 @@ namespace Workshop
 		private UInt32 GetByte(ref Byte Byte, cSerialPort Port, long TimeOut)
 		{
 			byte[] serial_data = new byte[1];
-			UInt32 serial_result = UInt32.MaxValue;
 			Stopwatch stopW = Stopwatch.StartNew();
 			while (Port.BytesToRead == 0)
 			{
 				if (stopW.ElapsedMilliseconds > TimeOut)
 				{
 					stopW.Stop();
-					return serial_result;
+					return UInt32.MaxValue;
 				}
 			}
 
 			stopW.Stop();
 
 			Port.Read(ref serial_data, 0, 1);
-			serial_result = 0;
 			Byte = serial_data[0];
-			return serial_result;
+			return 0;
 		}
 
 		/// <summary>

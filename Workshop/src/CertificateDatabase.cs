@@ -764,7 +764,6 @@ namespace Workshop
         {
             try
             {
-                var dbManager = new CertificateDatabase();
                 using (var conn = new SQLiteConnection(connectionString))
                 {
                     conn.Open();

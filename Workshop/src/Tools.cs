@@ -50,7 +50,7 @@ namespace Workshop
                 return (0);
 
             BCDValue = value;
-            BCDValue -= (byte)((int)(BCDValue / 100) * 100);
+            BCDValue -= (byte)(BCDValue / 100 * 100);
 
             // Tens go into the high nibble and units stay in the low nibble, e.g. 47 becomes 4 <<
             // 4 | 7 = 0x47.
@@ -90,7 +90,7 @@ namespace Workshop
         public static UInt32 Rev32(UInt32 Data)
         {
             // Swaps the byte order, e.g. 0x11223344 becomes 0x44332211.
-            return ((UInt32)(((Data & 0xFF000000) >> 24) | ((Data & 0x00FF0000) >> 8) | ((Data & 0x0000FF00) << 8) | ((Data & 0x000000FF) << 24)));
+            return (((Data & 0xFF000000) >> 24) | ((Data & 0x00FF0000) >> 8) | ((Data & 0x0000FF00) << 8) | ((Data & 0x000000FF) << 24));
         }
 
         // ################################################################

@@ -62,34 +62,26 @@ namespace Workshop
 
 		public uint VerifyPIN(byte[] PIN)
 		{
-			uint rv = this.SmartCard.Card_VerifyPIN(PIN);
-			return rv;
+			return this.SmartCard.Card_VerifyPIN(PIN);
 		}
 		public uint VerifyCert(byte[] Cert)
 		{
-			uint rv = this.SmartCard.Card_VerifyCert(Cert);
-			return rv;
+			return this.SmartCard.Card_VerifyCert(Cert);
 		}
 
 		public uint GetFullCardNumber(ref byte[] Data)
 		{
-			uint rv = 0x0;
-			rv = this.SmartCard.Card_GetFullCardNumber(ref Data);
-			return rv;
+			return this.SmartCard.Card_GetFullCardNumber(ref Data);
 		}
 
 		public uint GetCHALLENGE(ref byte[] Data)
 		{
-			uint rv = 0x0;
-			rv = this.SmartCard.Card_GetCHALLENGE(ref Data);
-			return rv;
+			return this.SmartCard.Card_GetCHALLENGE(ref Data);
 		}
 
 		public uint GetResponse(byte P3, ref byte[] Data)
 		{
-			uint rv = 0x0;
-			rv = this.SmartCard.Card_GetResponse(P3, ref Data);
-			return rv;
+			return this.SmartCard.Card_GetResponse(P3, ref Data);
 		}
 
 

@@ -55,7 +55,6 @@ namespace Workshop
                     foreach (Microsoft.Office.Interop.Word.Shape shape2 in shape.CanvasItems)
                         if (shape2.Name.Contains("Text Box"))
                         {
-                            var t = shape2.TextFrame.TextRange.Text;
                             shape2.TextFrame.TextRange.Find.Execute(FindText: FindString,
                                 ReplaceWith: ReplaceString, Replace: replace);
                         }

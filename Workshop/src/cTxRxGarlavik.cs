@@ -153,9 +153,7 @@ namespace Workshop
                 }
             }
 
-            Error = UInt32.MaxValue;
-
-            return Error;
+            return UInt32.MaxValue;
         }
 
         /// <summary>
@@ -166,21 +164,19 @@ namespace Workshop
         {
             byte[] Buffer = new byte[1];
 
-            uint Error = UInt32.MaxValue;
             Stopwatch Timer = new Stopwatch(); Timer.Start();
             while (Port.BytesToRead == 0)
             {
                 if (Timer.ElapsedMilliseconds > TimeOut)
                 {
-                    Timer.Stop(); return Error;
+                    Timer.Stop(); return UInt32.MaxValue;
                 }
             }
             Timer.Stop();
             Port.Read(ref Buffer, 0, 1);
-            Error = 0;
             Byte = Buffer[0];
 
-            return Error;
+            return 0;
         }
 
         public void LogData(String TxRx, byte[] Data, int Len)

@@ -100,11 +100,10 @@ namespace Workshop.Services
                 using (var asn1Stream = new Asn1InputStream(fileData))
                 {
                     var asn1Object = (Asn1Sequence)asn1Stream.ReadObject();
-                    var result = existingData;
 
                     // Рекурсивный поиск данных в структуре
-                    ParseAsn1Structure(asn1Object, result);
-                    return result;
+                    ParseAsn1Structure(asn1Object, existingData);
+                    return existingData;
                 }
             }
             catch (Exception)
@@ -201,8 +200,7 @@ namespace Workshop.Services
                 {
                     // IntValue keeps only the low 32 bits, so large integers wrap instead of
                     // throwing.
-                    var intValue = obj.Value.IntValue;
-                    return intValue;
+                    return obj.Value.IntValue;
                 }
                 return 0;
             }
