@@ -238,10 +238,10 @@ namespace Workshop
         {
             uint iRes;
             iRes = Calibration.SecurityAccessRequestSeed();
-            // 0x7F means access was refused and gets its own message. Any other non-zero result,
+            // C.NR means access was refused and gets its own message. Any other non-zero result,
             // or a failure to start counting, ends in the generic "start of impulse counting
             // refused" message.
-            if (iRes == 0x7F)
+            if (iRes == C.NR)
             {
                 MessageBox.Show("Отказано в доступе!");
                 return;
@@ -401,11 +401,11 @@ namespace Workshop
                     return;
                 }
 
-                // Each outcome is recorded: 0x7F finishes the record as denied and returns without
+                // Each outcome is recorded: C.NR finishes the record as denied and returns without
                 // stopping communication. Any other non-zero code finishes it as failed and falls
                 // through to stop communication and the "not responding" message.
                 iRes = Calibration.StartECUProgrammingDiagnosticSession();
-                if (iRes == 0x7F)
+                if (iRes == C.NR)
                 {
                     calibrationDb.FinishCalibrationRecord(calibrationId, false, "Отказано в доступе");
                     MessageBox.Show("Отказано в доступе!");
@@ -419,7 +419,7 @@ namespace Workshop
                 {
                     GUIRefresh = true;
                     iRes = Calibration.SecurityAccessRequestSeed();
-                    if (iRes == 0x7F)
+                    if (iRes == C.NR)
                     {
                         calibrationDb.FinishCalibrationRecord(calibrationId, false, "Отказано в доступе");
                         MessageBox.Show("Отказано в доступе!");

@@ -275,7 +275,7 @@ namespace Workshop
         }
 
         /// <summary>
-        /// Returns 0 when access is granted and 0x7F when the tachograph refuses it.
+        /// Returns 0 when access is granted and C.NR when the tachograph refuses it.
         /// </summary>
         public uint SecurityAccessRequestSeed()
         {
